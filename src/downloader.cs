@@ -14,7 +14,7 @@ public class downloader : MonoBehaviour {
 
 	Transform		loaderParent;
 
-	bool			isDownload;
+	bool			isDownload { get { return globals.bDownloading; } set { globals.bDownloading = value; } }
 
 	bool			bUserAbort;
 

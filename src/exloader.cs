@@ -897,6 +897,7 @@ public class exloader : MonoBehaviour
             if (iEx > 0)
             {
                 btn.image.sprite = LoadImage(iEx);
+                Labels[i - 1].text = globals.sNames[iEx];
                 btn.gameObject.SetActive(true);
 
                 Labels[i - 1].text = globals.sNames[iEx];
@@ -937,7 +938,7 @@ public class exloader : MonoBehaviour
 
     /// <summary>
     /// Downloads the group's missing videos one at a time, refreshing icons after each. It stops
-    /// when the favourites view opens, nothing is missing, the status becomes 2, LoadImages sets
+    /// when the favourites view opens, nothing is missing, the status becomes 3, LoadImages sets
     /// the cancel flag, or after 1000 rounds.
     /// </summary>
     private IEnumerator DownloadAddCo()
@@ -962,14 +963,14 @@ public class exloader : MonoBehaviour
             iVideo = GetExNumber(iSelectedGroup, i);
             dnlr.doDownload(iVideo.ToString());
 
-            // Polls once a second while the downloader reports status 0. Status 2 ends the whole
-            // sequence.
+            // Polls once a second while the downloader reports status 0. Status 3, a failed file,
+            // ends the whole sequence.
             while (0 == globals.iDownloadStatus)
             {
                 yield return new WaitForSeconds(1f);
             }
 
-            if (2 == globals.iDownloadStatus)
+            if (3 == globals.iDownloadStatus)
             {
                 break;
             }
@@ -1118,6 +1119,7 @@ public class exloader : MonoBehaviour
 
             btn = Buttons[i];
             btn.image.sprite = LoadImage(iVideo);
+            Labels[i].text = globals.sNames[iVideo];
             btn.gameObject.SetActive(true);
 
             Labels[i].text = globals.sNames[iVideo];
@@ -1162,6 +1164,7 @@ public class exloader : MonoBehaviour
 
             btn = Buttons[i];
             btn.image.sprite = LoadImage(iVideo);
+            Labels[i].text = globals.sNames[iVideo];
             btn.gameObject.SetActive(true);
 
             Labels[i].text = globals.sNames[iVideo];

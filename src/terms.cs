@@ -186,7 +186,7 @@ public class terms : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-
+        StartCoroutine(UpdateReportingStatus());
     }
 
     // Update is called once per frame

@@ -88,6 +88,14 @@ public class timing : MonoBehaviour
     {
         // Clears any postponed next-view time on startup.
         db.NextViewSet(0);
+        Application.wantsToQuit += WantsToQuit;
+    }
+
+    // The first request to quit opens the dialog instead; its stop lets the quit through.
+    static bool WantsToQuit()
+    {
+        bWantsToQuit = !bProgramsWantsToQuit;
+        return bProgramsWantsToQuit;
     }
 
     // Update is called once per frame

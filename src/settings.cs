@@ -1,0 +1,234 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The settings screen read into globals and kept in PlayerPrefs, the first screen chosen by the
+/// saved licence, and the screen switch: the layer of globals.iProgramState is shown and the
+/// others hidden.
+/// </summary>
+public class settings : MonoBehaviour
+{
+    /// <summary>
+    /// The layer of each program state 0 to 9; one layer may serve two states.
+    /// </summary>
+    public GameObject[] goLayers = new GameObject[10];
+
+    /// <summary>
+    /// 30, 45, 60, 75, 90 and 120 min, own times, off; iTimings holds their values.
+    /// </summary>
+    public Toggle[] tglTimings = new Toggle[8];
+    public SettingOwnTimes objOwnTimes;
+    public InputField[] txtOwnTimes = new InputField[8];
+    public InputField txtTimingBegin;
+    public InputField txtTimingEnd;
+    /// <summary>
+    /// Monday to Sunday, bit 0 to bit 6 of globals.iSettingsDayMask.
+    /// </summary>
+    public Toggle[] tglDays = new Toggle[7];
+    public Toggle tglRandomFavourites;
+    public Toggle tglRandomGroups;
+    public Toggle[] tglGroups = new Toggle[15];
+    public Toggle[] tglLanguages = new Toggle[3];
+    public InputField txtLicKey;
+    public terms Terms;
+
+    int[] iTimings = { 30, 45, 60, 75, 90, 120, 99999, 0 };
+    int iProgramStatePrev = -1;
+    bool bLoading;
+
+    Toggle[] OwnTimeToggles()
+    {
+        return new[] { objOwnTimes.tglOwnTime1, objOwnTimes.tglOwnTime2, objOwnTimes.tglOwnTime3, objOwnTimes.tglOwnTime4,
+            objOwnTimes.tglOwnTime5, objOwnTimes.tglOwnTime6, objOwnTimes.tglOwnTime7, objOwnTimes.tglOwnTime8 };
+    }
+
+    int GetMask(Toggle[] tgls)
+    {
+        int iMask = 0;
+
+        for (int i = 0; i < tgls.Length; i++)
+            if (tgls[i].isOn) iMask |= 1 << i;
+
+        return iMask;
+    }
+
+    void SetMask(Toggle[] tgls, int iMask)
+    {
+        for (int i = 0; i < tgls.Length; i++)
+            tgls[i].isOn = 0 != (iMask & (1 << i));
+    }
+
+    /// <summary>
+    /// Reads the screen into globals and asks for a save. A licence key is taken only when it
+    /// passes the check.
+    /// </summary>
+    public void SettingsChange()
+    {
+        if (bLoading)
+            return;
+
+        for (int i = 0; i < 8; i++)
+            if (tglTimings[i].isOn) globals.iSettingsTiming = iTimings[i];
+
+        for (int i = 0; i < 3; i++)
+            if (tglLanguages[i].isOn) globals.iSettingsLanguage = i + 1;
+
+        globals.iSettingsTimingOwn = GetMask(OwnTimeToggles());
+        globals.iSettingsDayMask = GetMask(tglDays);
+        globals.iRandomGroups = GetMask(tglGroups);
+        globals.iRandomSettings = tglRandomFavourites.isOn ? 1 : 0;
+
+        globals.sSettingsOwnTime1 = txtOwnTimes[0].text;
+        globals.sSettingsOwnTime2 = txtOwnTimes[1].text;
+        globals.sSettingsOwnTime3 = txtOwnTimes[2].text;
+        globals.sSettingsOwnTime4 = txtOwnTimes[3].text;
+        globals.sSettingsOwnTime5 = txtOwnTimes[4].text;
+        globals.sSettingsOwnTime6 = txtOwnTimes[5].text;
+        globals.sSettingsOwnTime7 = txtOwnTimes[6].text;
+        globals.sSettingsOwnTime8 = txtOwnTimes[7].text;
+        globals.sSettingsTimingBegin = txtTimingBegin.text;
+        globals.sSettingsTimingEnd = txtTimingEnd.text;
+
+        if (default(DateTime) != globals.LicenceValidate(txtLicKey.text))
+            globals.sSettingsLicCode = txtLicKey.text;
+
+        globals.bSettingsNeedSave = true;
+    }
+
+    void Save()
+    {
+        PlayerPrefs.SetInt("Language", globals.iSettingsLanguage);
+        PlayerPrefs.SetInt("Timing", globals.iSettingsTiming);
+        PlayerPrefs.SetInt("TimingOwn", globals.iSettingsTimingOwn);
+        PlayerPrefs.SetInt("DayMask", globals.iSettingsDayMask);
+        PlayerPrefs.SetInt("RandomSettings", globals.iRandomSettings);
+        PlayerPrefs.SetInt("RandomGroups", globals.iRandomGroups);
+        PlayerPrefs.SetInt("RandomPos", globals.iRandomPos);
+        PlayerPrefs.SetInt("Volume", globals.iVolume);
+        PlayerPrefs.SetString("OwnTimes", string.Join(";", txtOwnTimes.Select(t => t.text).ToArray()));
+        PlayerPrefs.SetString("TimingBegin", globals.sSettingsTimingBegin);
+        PlayerPrefs.SetString("TimingEnd", globals.sSettingsTimingEnd);
+        PlayerPrefs.SetString("Favourites", string.Join(";", globals.iFavourites.Take(globals.iFavCount).Select(i => i.ToString()).ToArray()));
+        PlayerPrefs.SetString("LicCode", globals.sSettingsLicCode);
+    }
+
+    /// <summary>
+    /// Loads the saved settings into globals and onto the screen. A licence code already in
+    /// globals is the newer one and stays; with none saved, the packaged licence is taken.
+    /// </summary>
+    void Load()
+    {
+        bLoading = true;
+
+        globals.iFirstTime = PlayerPrefs.HasKey("Language") ? 0 : 1;
+        globals.iSettingsLanguage = PlayerPrefs.GetInt("Language", 1);
+        globals.iSettingsTiming = PlayerPrefs.GetInt("Timing", 60);
+        globals.iSettingsTimingOwn = PlayerPrefs.GetInt("TimingOwn", 1);
+        globals.iSettingsDayMask = PlayerPrefs.GetInt("DayMask", 31);
+        globals.iRandomSettings = PlayerPrefs.GetInt("RandomSettings", 0);
+        globals.iRandomGroups = PlayerPrefs.GetInt("RandomGroups", 0x7FFF);
+        globals.iRandomPos = PlayerPrefs.GetInt("RandomPos", 0);
+        globals.iVolume = PlayerPrefs.GetInt("Volume", 700);
+        globals.sSettingsTimingBegin = PlayerPrefs.GetString("TimingBegin", "8:00");
+        globals.sSettingsTimingEnd = PlayerPrefs.GetString("TimingEnd", "16:00");
+
+        string[] sOwnTimes = PlayerPrefs.GetString("OwnTimes", "9:00;10:00;11:00;12:00;13:00;14:00;15:00;16:00").Split(';');
+        for (int i = 0; i < 8; i++)
+            txtOwnTimes[i].text = sOwnTimes[i];
+
+        globals.sSettingsOwnTime1 = sOwnTimes[0];
+        globals.sSettingsOwnTime2 = sOwnTimes[1];
+        globals.sSettingsOwnTime3 = sOwnTimes[2];
+        globals.sSettingsOwnTime4 = sOwnTimes[3];
+        globals.sSettingsOwnTime5 = sOwnTimes[4];
+        globals.sSettingsOwnTime6 = sOwnTimes[5];
+        globals.sSettingsOwnTime7 = sOwnTimes[6];
+        globals.sSettingsOwnTime8 = sOwnTimes[7];
+
+        globals.iFavCount = 0;
+        foreach (string sFav in PlayerPrefs.GetString("Favourites").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+            globals.iFavourites[globals.iFavCount++] = int.Parse(sFav);
+
+        if ("" == globals.sSettingsLicCode)
+            globals.sSettingsLicCode = PlayerPrefs.GetString("LicCode", "");
+        if ("" == globals.sSettingsLicCode)
+            globals.sSettingsLicCode = Terms.GetPkgLic();
+        globals.dtLicenceValid = globals.LicenceValidate(globals.sSettingsLicCode);
+
+        int iTiming = Array.IndexOf(iTimings, globals.iSettingsTiming);
+        if (iTiming >= 0)
+            tglTimings[iTiming].isOn = true;
+        tglLanguages[globals.iSettingsLanguage - 1].isOn = true;
+        SetMask(OwnTimeToggles(), globals.iSettingsTimingOwn);
+        SetMask(tglDays, globals.iSettingsDayMask);
+        SetMask(tglGroups, globals.iRandomGroups);
+        tglRandomFavourites.isOn = 1 == globals.iRandomSettings;
+        tglRandomGroups.isOn = 1 != globals.iRandomSettings;
+        txtTimingBegin.text = globals.sSettingsTimingBegin;
+        txtTimingEnd.text = globals.sSettingsTimingEnd;
+        txtLicKey.text = globals.sSettingsLicCode;
+
+        bLoading = false;
+    }
+
+    /// <summary>
+    /// The screen that the licence allows: none valid gives the terms, or the activation once the
+    /// current terms were accepted; an expired one the subscription (personal) or expiry
+    /// (company) screen; a valid one the break screen.
+    /// </summary>
+    int LicenceState()
+    {
+        if (default(DateTime) == globals.dtLicenceValid)
+            return (globals.iEulaRev == PlayerPrefs.GetInt("EulaRev")) ? 1 : 0;
+
+        if (DateTime.Now > globals.dtLicenceValid)
+            return globals.bPersonalLicencing ? 8 : 9;
+
+        return 4;
+    }
+
+    /// <summary>
+    /// Called by the menu and the buttons. The screens from settings to the player need a valid
+    /// licence; without one the licence decides the screen.
+    /// </summary>
+    public void SetProgramState(int iState)
+    {
+        if ((iState >= 2) && (iState <= 7) && (4 != LicenceState()))
+            iState = LicenceState();
+
+        globals.iProgramState = iState;
+    }
+
+    void Start()
+    {
+        Load();
+        globals.iProgramState = LicenceState();
+    }
+
+    void Update()
+    {
+        if (globals.bSettingsNeedSave)
+        {
+            globals.bSettingsNeedSave = false;
+            Save();
+        }
+
+        if (globals.bSettingsNeedLoad)
+        {
+            globals.bSettingsNeedLoad = false;
+            Load();
+        }
+
+        if (iProgramStatePrev != globals.iProgramState)
+        {
+            iProgramStatePrev = globals.iProgramState;
+
+            foreach (GameObject goLayer in goLayers)
+                goLayer.SetActive(false);
+
+            goLayers[globals.iProgramState].SetActive(true);
+        }
+    }
+}

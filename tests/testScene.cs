@@ -1,0 +1,76 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// The program's scene as the host example builds it, in a new data folder, with globals back at
+/// their starting values; and the server stand-in on a free port of 127.0.0.1.
+/// </summary>
+public static class testScene
+{
+    public static string sDir;
+    static server srv;
+    public static string sServerDir;
+
+    public static void Start()
+    {
+        sDir = Path.Combine(Path.GetTempPath(), "breaktests", Guid.NewGuid().ToString("N"));
+        Restart();
+    }
+
+    /// <summary>
+    /// The program starts again on the same data folder; Wait runs its first frames.
+    /// </summary>
+    public static void Restart()
+    {
+        foreach (FieldInfo f in typeof(globals).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(f => !f.IsInitOnly && !f.IsLiteral))
+            f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+        typeof(globals).TypeInitializer.Invoke(null, null);
+        Engine.bQuiet = true;
+        scene.Build(sDir);
+    }
+
+    public static void Wait(float fSeconds) { Engine.Wait(fSeconds); }
+
+    public static T Get<T>() where T : UnityEngine.Object { return scene.Get<T>(); }
+
+    public static T Named<T>(string sName) { return scene.Named(sName).GetComponent<T>(); }
+
+    /// <summary>
+    /// Starts the server stand-in once, on a folder of its own, and points every request at it.
+    /// </summary>
+    public static string Server()
+    {
+        if (null == srv)
+        {
+            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int iPort = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            sServerDir = Path.Combine(Path.GetTempPath(), "breaktests", "server" + iPort);
+            Directory.CreateDirectory(Path.Combine(sServerDir, "data", "3.4"));
+            Directory.CreateDirectory(Path.Combine(sServerDir, "static"));
+            srv = new server(sServerDir, iPort);
+            srv.Start();
+            Environment.SetEnvironmentVariable("BREAK_SERVER", "http://127.0.0.1:" + iPort);
+        }
+        return sServerDir;
+    }
+
+    /// <summary>
+    /// Waits until fnDone holds, at most fSeconds of the program's time.
+    /// </summary>
+    public static bool WaitFor(Func<bool> fnDone, float fSeconds = 30)
+    {
+        float fEnd = UnityEngine.Time.time + fSeconds;
+        while (!fnDone() && UnityEngine.Time.time < fEnd) Engine.Frame();
+        return fnDone();
+    }
+}
