@@ -183,6 +183,9 @@ public static class scene
         Wire(lic, lrTerms);
         lic.btnAccept.onClick.AddListener(trm.AcceptTerms);
         OnChange(lic.txtLicKey, lic.Validate);
+        // Accepting is possible once the terms are ticked; a key typed must also pass.
+        lic.btnAccept.interactable = false;
+        trm.tglAccept.onValueChanged.AddListener(b => lic.btnAccept.interactable = b);
         OnChange(trm.tglAccept, lic.Validate);
         OnChange(set.txtLicKey, lic.ValidateSettings);
         OnChange(set.txtLicKey, set.SettingsChange);

@@ -16,7 +16,7 @@ using Xunit;
 public static class testScene
 {
     public static string sDir;
-    static server srv;
+    public static server srv;
     public static string sServerDir;
 
     public static void Start()

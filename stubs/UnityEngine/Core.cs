@@ -81,8 +81,8 @@ namespace UnityEngine
                     bWeb = true;
             }
             iMouseDown = -1;
-            // While a web request runs, frames follow the real clock more closely.
-            if (bWeb) System.Threading.Thread.Sleep(5);
+            // While a web request runs, the simulated clock keeps pace with the real one.
+            if (bWeb) System.Threading.Thread.Sleep((int)(fFrameTime * 1000));
         }
 
         /// <summary>Runs frames for fSeconds of simulated time, or until the program quits.</summary>

@@ -12,6 +12,7 @@ public class server
 {
     HttpListener listener = new HttpListener();
     string sRoot;
+    public System.Collections.Concurrent.ConcurrentQueue<string> lRequests = new System.Collections.Concurrent.ConcurrentQueue<string>();
 
     public server(string sFolder, int iPort)
     {
@@ -38,6 +39,7 @@ public class server
     void Serve(HttpListenerContext ctx)
     {
         string sPath = ctx.Request.Url.AbsolutePath;
+        lRequests.Enqueue(ctx.Request.HttpMethod + " " + ctx.Request.Url.PathAndQuery);
         Console.WriteLine(ctx.Request.HttpMethod + " " + ctx.Request.Url.PathAndQuery);
 
         if ("POST" == ctx.Request.HttpMethod)
