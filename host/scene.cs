@@ -118,6 +118,8 @@ public static class scene
         GameObject lrPrograms = set.goLayers[3], lrPlayer = set.goLayers[4], lrStatistics = set.goLayers[5];
         GameObject lrHelp = set.goLayers[6], lrExpired = set.goLayers[8];
 
+        // The names of the videos exist before the downloader cleans up old ones.
+        exloader ex = Add<exloader>(goMain);
         downloader dnlr = Add<downloader>(goMain);
         dbUser db = Add<dbUser>(goMain);
         dbCompany dbc = Add<dbCompany>(goMain);
@@ -126,7 +128,6 @@ public static class scene
         register reg = Add<register>(goMain);
         iap iapStore = Add<iap>(goMain);
         vplayer vp = Add<vplayer>(goMain);
-        exloader ex = Add<exloader>(goMain);
         statistics stat = Add<statistics>(goMain);
         timing tmg = Add<timing>(goMain);
         notifications ntf = Add<notifications>(goMain);
@@ -308,7 +309,8 @@ public static class scene
             Add<Text>("exButtonPlayLabel" + i, ico.btnPlay.gameObject);
             Add<Text>("exButtonFavLabel" + i, ico.btnAddFav.gameObject);
             Add<Text>("exButtonRmFavLabel" + i, ico.btnRmFav.gameObject);
-            Wire(Add<downloadIconHandler>(btn.gameObject), btn.gameObject, "exButton" + i + ".download");
+            // A tile's icon has no play button of its own: it follows its tile's download.
+            Wire(Add<downloadIconHandler>(btn.gameObject), btn.gameObject, "exButton" + i + ".download").goButton = null;
         }
         Wire(tp, lrPrograms);
 
