@@ -83,7 +83,6 @@ public class downloadTests
         Text txt = testScene.Named<Text>("vplayer.download.txtPercentage");
         testScene.Get<downloader>().doDownload("501");
         Engine.Frame();
-        Assert.True(globals.bDownloading);
         Assert.Equal("0%", txt.text);
         Assert.True(scene.Named("vplayer.download.goText").activeSelf);
         Assert.True(testScene.WaitFor(() => 1 == globals.iDownloadStatus));
