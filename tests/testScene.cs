@@ -33,6 +33,8 @@ public static class testScene
         foreach (FieldInfo f in typeof(globals).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(f => !f.IsInitOnly && !f.IsLiteral))
             f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
         typeof(globals).TypeInitializer.Invoke(null, null);
+        // The launcher is started only by the test of the reminders.
+        globals.iNotifyCount = 0;
         Engine.bQuiet = true;
         scene.Build(sDir);
     }

@@ -31,6 +31,7 @@ namespace UnityEngine
         {
             lObjects.Clear(); lBehaviours.Clear(); lCoroutines.Clear(); lExceptions.Clear(); lOpenedUrls.Clear();
             bQuit = false; Time.time = 0;
+            Screen.width = 1280; Screen.height = 720; Screen.safeArea = new Rect(0, 0, 1280, 720);
             Directory.CreateDirectory(sDir);
             Application.persistentDataPath = sDir;
             Application.dataPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "app_Data");
@@ -41,9 +42,14 @@ namespace UnityEngine
 
         internal static void Register(Behaviour b) { lBehaviours.Add(b); }
 
+        static Dictionary<string, MethodInfo> dMethods = new Dictionary<string, MethodInfo>();
+
         static void Call(object o, string sMethod, params object[] args)
         {
-            MethodInfo m = o.GetType().GetMethod(sMethod, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            MethodInfo m;
+            string sKey = o.GetType().FullName + "." + sMethod;
+            if (!dMethods.TryGetValue(sKey, out m))
+                dMethods[sKey] = m = o.GetType().GetMethod(sMethod, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             if (null == m) return;
             try { m.Invoke(o, args); }
             catch (TargetInvocationException e) { Fail(e.InnerException); }
@@ -370,7 +376,7 @@ namespace UnityEngine
     {
         public static int width = 1280;
         public static int height = 720;
-        public static Rect safeArea { get { return new Rect(0, 0, width, height); } }
+        public static Rect safeArea = new Rect(0, 0, 1280, 720);
     }
 
     public static class Input
