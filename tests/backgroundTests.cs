@@ -66,7 +66,7 @@ public class backgroundTests
     {
         foreach (int iState in new[] { 2, 3, 5, 6, 7, 4 })
         {
-            playerTests.StartBehindLicence(iState);
+            testScene.StartBehindLicence(iState);
             File.WriteAllBytes(testScene.sDir + "/101.mp4", new byte[1000]);
             globals.iSelectedVideo = 101;
             Engine.Focus(true);

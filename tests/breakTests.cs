@@ -9,7 +9,7 @@ public class breakTests
     [Fact]
     public void StartNowCyclesThreeOrMoreFavourites()
     {
-        playerTests.StartBehindLicence();
+        testScene.StartBehindLicence();
         globals.iRandomSettings = 1;
         globals.iFavourites[0] = 101;
         globals.iFavourites[1] = 202;
@@ -33,7 +33,7 @@ public class breakTests
     [Fact]
     public void StartNowPicksFromTheGroupsNotRecentlySeenAndReleased()
     {
-        playerTests.StartBehindLicence();
+        testScene.StartBehindLicence();
         globals.iRandomGroups = 1 << 5;
         globals.dtReleaseDates[504] = DateTime.Now.AddDays(3);
         dbUser db = testScene.Get<dbUser>();
@@ -49,7 +49,7 @@ public class breakTests
     [Fact]
     public void ChooseExerciseOpensThePrograms()
     {
-        playerTests.StartBehindLicence();
+        testScene.StartBehindLicence();
         testScene.Named<Button>("timing.select").onClick.Invoke();
         testScene.Wait(0.2f);
         Assert.Equal(3, globals.iProgramState);
@@ -59,7 +59,7 @@ public class breakTests
     [Fact]
     public void DelayStoresTheNextViewAndQuitsSkipQuitsStartClears()
     {
-        playerTests.StartBehindLicence();
+        testScene.StartBehindLicence();
         long lNow = globals.ToUnixTime(DateTime.Now);
         testScene.Named<Button>("timing.delay").onClick.Invoke();
         testScene.Wait(0.2f);
@@ -68,7 +68,7 @@ public class breakTests
         Assert.True(Engine.bQuit);
         Assert.InRange(NextView() - lNow, 599, 601);
 
-        playerTests.StartBehindLicence();
+        testScene.StartBehindLicence();
         Assert.Equal(0, NextView());
         testScene.Named<Button>("timing.skip").onClick.Invoke();
         testScene.Wait(0.2f);

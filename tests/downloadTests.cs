@@ -19,7 +19,7 @@ public class downloadTests
     public void ClickingATileFetchesTheGroupsMissingVideosOneByOne()
     {
         ServerWithGroup6();
-        playerTests.StartBehindLicence(3);
+        testScene.StartBehindLicence(3);
         File.WriteAllBytes(testScene.sDir + "/502.mp4", new byte[10]);
         testScene.Named<Toggle>("exGroupL6").isOn = true;
         testScene.Named<Button>("exButton1").onClick.Invoke();
@@ -41,7 +41,7 @@ public class downloadTests
     public void SwitchingGroupStopsAfterTheCurrentFile()
     {
         ServerWithGroup6();
-        playerTests.StartBehindLicence(3);
+        testScene.StartBehindLicence(3);
         testScene.Named<Toggle>("exGroupL6").isOn = true;
         testScene.Named<Button>("exButton1").onClick.Invoke();
         testScene.Named<Toggle>("exGroupL1").isOn = true;
@@ -54,13 +54,13 @@ public class downloadTests
     public void AMissingFileEndsWithStatus3AndStopsTheGroup()
     {
         testScene.Server();
-        playerTests.StartBehindLicence(3);
+        testScene.StartBehindLicence(3);
         testScene.Named<Toggle>("exGroupL9").isOn = true;
         testScene.Named<Button>("exButton1").onClick.Invoke();
         Assert.True(testScene.WaitFor(() => !globals.bDownloadAll));
         Assert.Equal(3, globals.iDownloadStatus);
         Assert.False(File.Exists(testScene.sDir + "/1401.mp4"));
-        Assert.Single(testScene.srv.lRequests.Where(s => s.Contains("/data/3.4/1401")));
+        Assert.Single(testScene.srv.lRequests, s => s.Contains("/data/3.4/1401"));
     }
 
     [Fact]
@@ -68,7 +68,7 @@ public class downloadTests
     {
         string sServer = testScene.Server();
         File.WriteAllBytes(sServer + "/data/3.4/603.mp4", new byte[1008]);
-        playerTests.StartBehindLicence(3);
+        testScene.StartBehindLicence(3);
         globals.bVideoProtect = false;
         Assert.Equal(1, testScene.Get<downloader>().doDownload("603"));
         Assert.True(testScene.WaitFor(() => 0 != globals.iDownloadStatus));
@@ -79,7 +79,7 @@ public class downloadTests
     public void ARunningDownloadShowsItsPercentageOnThePlayButton()
     {
         ServerWithGroup6();
-        playerTests.StartBehindLicence();
+        testScene.StartBehindLicence();
         Text txt = testScene.Named<Text>("vplayer.download.txtPercentage");
         testScene.Get<downloader>().doDownload("501");
         Engine.Frame();
@@ -114,7 +114,7 @@ public class downloadTests
     {
         testScene.Server();
         int iBefore = testScene.srv.lRequests.Count(s => s.Contains("logo.php"));
-        playerTests.StartBehindLicence();
+        testScene.StartBehindLicence();
         Assert.True(testScene.WaitFor(() => 1 == PlayerPrefs.GetInt("img_end"), 10));
         testScene.Restart();
         testScene.Wait(0.3f);

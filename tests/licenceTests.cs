@@ -133,7 +133,7 @@ public class licenceTests
     public void RenewalAndPurchaseAreRefusedByTheServer()
     {
         testScene.Server();
-        playerTests.StartBehindLicence(8);
+        testScene.StartBehindLicence(8);
         terms trm = testScene.Get<terms>();
         Text txt = testScene.Named<Text>("terms.txtLicEndMessage");
         trm.UpdateLicense("ABCDEFGHIJKLMNOPQRST20000ABCDE");
@@ -151,13 +151,19 @@ public class licenceTests
         globals.bBuyDelay = true;
         trm.PurchaseFailed();
         Assert.False(globals.bBuyDelay);
+
+        globals.iProgramState = 8;
+        testScene.Wait(0.2f);
+        testScene.Named<Button>("terms.back").onClick.Invoke();
+        testScene.Wait(0.2f);
+        Assert.True(scene.Named("lrTerms").activeSelf);
     }
 
     [Fact]
     public void TheStoreAnswersUnpaid()
     {
         testScene.Server();
-        playerTests.StartBehindLicence(8);
+        testScene.StartBehindLicence(8);
         iap store = testScene.Get<iap>();
         StandInStore st = new StandInStore("BREAKPROSUB");
         st.Initialize(store);

@@ -10,7 +10,7 @@ public class partsTests
     [Fact]
     public void HelpVideoPlaysPausesStopsAndKeepsItsVolume()
     {
-        playerTests.StartBehindLicence(6);
+        testScene.StartBehindLicence(6);
         helpPlayer hlp = testScene.Get<helpPlayer>();
         testScene.Named<Toggle>("language.en").isOn = true;
         testScene.Wait(0.2f);
@@ -44,7 +44,7 @@ public class partsTests
     [Fact]
     public void PlayerVolumeAndMute()
     {
-        playerTests.StartBehindLicence();
+        testScene.StartBehindLicence();
         volume vol = testScene.Get<volume>();
         vol.AudioSlider.value = 0.4f;
         Assert.Equal(0.4f, vol.Audio.volume);
@@ -67,7 +67,7 @@ public class partsTests
     [Fact]
     public void GuideImageTooltipsAndToggleVisuals()
     {
-        playerTests.StartBehindLicence();
+        testScene.StartBehindLicence();
         exinstructions exi = testScene.Get<exinstructions>();
         globals.iSelectedVideo = 107;
         testScene.Wait(0.1f);

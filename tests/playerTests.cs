@@ -7,22 +7,10 @@ using Xunit;
 
 public class playerTests
 {
-    /// <summary>
-    /// The program behind the licence check: a licence date set in the test, on the break screen.
-    /// </summary>
-    public static void StartBehindLicence(int iState = 4)
-    {
-        testScene.Start();
-        testScene.Wait(0.3f);
-        globals.dtLicenceValid = DateTime.Now.AddDays(30);
-        testScene.Get<settings>().SetProgramState(iState);
-        testScene.Wait(0.2f);
-    }
-
     [Fact]
     public void VideoPlaysPausesContinuesReplaysAndStops()
     {
-        StartBehindLicence();
+        testScene.StartBehindLicence();
         File.WriteAllBytes(testScene.sDir + "/101.mp4", new byte[1000]);
         globals.iSelectedVideo = 101;
         vplayer vp = testScene.Get<vplayer>();
@@ -63,7 +51,7 @@ public class playerTests
     [Fact]
     public void TilePlayOpensThePlayerAndStopReturnsToThePrograms()
     {
-        StartBehindLicence(3);
+        testScene.StartBehindLicence(3);
         File.WriteAllBytes(testScene.sDir + "/202.mp4", new byte[1000]);
         testScene.Named<Toggle>("exGroupL2").isOn = true;
         testScene.Named<hoverEvents>("exButton2").onEnter.Invoke();
@@ -82,7 +70,7 @@ public class playerTests
     [Fact]
     public void FavouritesAreAddedRemovedShownAndKept()
     {
-        StartBehindLicence(3);
+        testScene.StartBehindLicence(3);
         vplayer vp = testScene.Get<vplayer>();
         globals.iSelectedVideo = 101;
         vp.FavouriteAdd();
@@ -122,7 +110,7 @@ public class playerTests
     [Fact]
     public void AtMostFiftyFavourites()
     {
-        StartBehindLicence();
+        testScene.StartBehindLicence();
         vplayer vp = testScene.Get<vplayer>();
         for (int i = 1; i <= 51; i++)
         {
@@ -138,7 +126,7 @@ public class playerTests
     {
         string sServer = testScene.Server();
         File.WriteAllBytes(sServer + "/data/3.4/303.dat", new byte[508]);
-        StartBehindLicence();
+        testScene.StartBehindLicence();
         globals.iSelectedVideo = 303;
         testScene.Get<vplayer>().SetPlayerState(1);
         Assert.True(testScene.WaitFor(() => testScene.Get<vplayer>().player.isPlaying));

@@ -10,7 +10,7 @@ public class programsTests
     [Fact]
     public void EachGroupShowsItsTilesWithNamesAndTheDownloadAllTileWhileAVideoIsMissing()
     {
-        playerTests.StartBehindLicence(3);
+        testScene.StartBehindLicence(3);
         exloader ex = testScene.Get<exloader>();
         for (int iGroup = 1; iGroup <= 15; iGroup++)
         {
@@ -42,7 +42,7 @@ public class programsTests
     [Fact]
     public void HoverShowsThePlayButtonAndTheLastGroupAndSelectionComeBack()
     {
-        playerTests.StartBehindLicence(3);
+        testScene.StartBehindLicence(3);
         testScene.Named<Toggle>("exGroupL3").isOn = true;
         testScene.Named<hoverEvents>("exButton4").onEnter.Invoke();
         testScene.Wait(0.2f);

@@ -72,6 +72,8 @@ public class settingsTests
         Assert.Equal("09.05", globals.sSettingsOwnTime2);
 
         // The last own time on cannot be switched off; a second one frees both.
+        testScene.Named<Button>("settings.ownTimes").onClick.Invoke();
+        Assert.Equal(99999, globals.iSettingsTiming);
         Toggle tgl1 = testScene.Named<Toggle>("settings.tglOwnTime1");
         Assert.False(tgl1.interactable);
         Set("settings.tglOwnTime2", true);

@@ -26,7 +26,7 @@ public class statisticsTests
     [Fact]
     public void PersonalChartForSevenDaysWithDaysTotalAndAverage()
     {
-        playerTests.StartBehindLicence();
+        testScene.StartBehindLicence();
         AddViews(testScene.sDir + "/user2.db", DateTime.Today.AddHours(10), 4);
         AddViews(testScene.sDir + "/user2.db", DateTime.Today.AddDays(-2).AddHours(9), 2);
         AddViews(testScene.sDir + "/user2.db", DateTime.Today.AddDays(-7), 5);
@@ -52,7 +52,7 @@ public class statisticsTests
     [Fact]
     public void LongRangesDrawWeeksAndTypedDatesAreUsed()
     {
-        playerTests.StartBehindLicence(5);
+        testScene.StartBehindLicence(5);
         testScene.Named<Button>("statistics.12m").onClick.Invoke();
         Assert.True(scene.Named("Bar (51)").activeSelf);
         DateTime dtStart = DateTime.Now.AddDays(-364);

@@ -39,6 +39,18 @@ public static class testScene
         scene.Build(sDir);
     }
 
+    /// <summary>
+    /// The program behind the licence check: a licence date set in the test, on the break screen.
+    /// </summary>
+    public static void StartBehindLicence(int iState = 4)
+    {
+        Start();
+        Wait(0.3f);
+        globals.dtLicenceValid = DateTime.Now.AddDays(30);
+        Get<settings>().SetProgramState(iState);
+        Wait(0.2f);
+    }
+
     public static void Wait(float fSeconds) { Engine.Wait(fSeconds); }
 
     public static T Get<T>() where T : UnityEngine.Object { return scene.Get<T>(); }
