@@ -897,7 +897,6 @@ public class exloader : MonoBehaviour
             if (iEx > 0)
             {
                 btn.image.sprite = LoadImage(iEx);
-                Labels[i - 1].text = globals.sNames[iEx];
                 btn.gameObject.SetActive(true);
 
                 Labels[i - 1].text = globals.sNames[iEx];
@@ -1119,7 +1118,6 @@ public class exloader : MonoBehaviour
 
             btn = Buttons[i];
             btn.image.sprite = LoadImage(iVideo);
-            Labels[i].text = globals.sNames[iVideo];
             btn.gameObject.SetActive(true);
 
             Labels[i].text = globals.sNames[iVideo];
@@ -1164,7 +1162,6 @@ public class exloader : MonoBehaviour
 
             btn = Buttons[i];
             btn.image.sprite = LoadImage(iVideo);
-            Labels[i].text = globals.sNames[iVideo];
             btn.gameObject.SetActive(true);
 
             Labels[i].text = globals.sNames[iVideo];
