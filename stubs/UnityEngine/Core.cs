@@ -105,8 +105,6 @@ namespace UnityEngine
             return c;
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner) { lCoroutines.RemoveAll(c => c.owner == owner); }
-
         /// <summary>The window gains or loses focus, as when the user switches away and back.</summary>
         public static void Focus(bool bFocus)
         {
@@ -133,8 +131,6 @@ namespace UnityEngine
         {
             return Engine.Behaviours.OfType<T>().FirstOrDefault();
         }
-
-        public override string ToString() { return name; }
     }
 
     public class GameObject : Object
@@ -212,7 +208,6 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-        public void StopAllCoroutines() { Engine.StopCoroutines(this); }
         public static void print(object message) { Debug.Log(message); }
     }
 

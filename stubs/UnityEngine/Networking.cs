@@ -52,7 +52,6 @@ namespace UnityEngine.Networking
         volatile bool bDone, bAbort;
         public DownloadHandler downloadHandler = new DownloadHandlerBuffer();
         public string error;
-        public long responseCode;
         public bool isNetworkError;
         public bool isHttpError;
         public float downloadProgress;
@@ -111,7 +110,6 @@ namespace UnityEngine.Networking
                     isHttpError = true;
                     error = "HTTP/1.1 " + (int)resp.StatusCode + " " + resp.StatusDescription;
                 }
-                responseCode = (long)resp.StatusCode;
                 using (resp)
                 using (Stream s = resp.GetResponseStream())
                 {
