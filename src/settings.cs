@@ -44,6 +44,18 @@ public class settings : MonoBehaviour
             objOwnTimes.tglOwnTime5, objOwnTimes.tglOwnTime6, objOwnTimes.tglOwnTime7, objOwnTimes.tglOwnTime8 };
     }
 
+    void OwnTimesToGlobals()
+    {
+        globals.sSettingsOwnTime1 = txtOwnTimes[0].text;
+        globals.sSettingsOwnTime2 = txtOwnTimes[1].text;
+        globals.sSettingsOwnTime3 = txtOwnTimes[2].text;
+        globals.sSettingsOwnTime4 = txtOwnTimes[3].text;
+        globals.sSettingsOwnTime5 = txtOwnTimes[4].text;
+        globals.sSettingsOwnTime6 = txtOwnTimes[5].text;
+        globals.sSettingsOwnTime7 = txtOwnTimes[6].text;
+        globals.sSettingsOwnTime8 = txtOwnTimes[7].text;
+    }
+
     int GetMask(Toggle[] tgls)
     {
         int iMask = 0;
@@ -80,14 +92,7 @@ public class settings : MonoBehaviour
         globals.iRandomGroups = GetMask(tglGroups);
         globals.iRandomSettings = tglRandomFavourites.isOn ? 1 : 0;
 
-        globals.sSettingsOwnTime1 = txtOwnTimes[0].text;
-        globals.sSettingsOwnTime2 = txtOwnTimes[1].text;
-        globals.sSettingsOwnTime3 = txtOwnTimes[2].text;
-        globals.sSettingsOwnTime4 = txtOwnTimes[3].text;
-        globals.sSettingsOwnTime5 = txtOwnTimes[4].text;
-        globals.sSettingsOwnTime6 = txtOwnTimes[5].text;
-        globals.sSettingsOwnTime7 = txtOwnTimes[6].text;
-        globals.sSettingsOwnTime8 = txtOwnTimes[7].text;
+        OwnTimesToGlobals();
         globals.sSettingsTimingBegin = txtTimingBegin.text;
         globals.sSettingsTimingEnd = txtTimingEnd.text;
 
@@ -137,15 +142,7 @@ public class settings : MonoBehaviour
         string[] sOwnTimes = PlayerPrefs.GetString("OwnTimes", "9:00;10:00;11:00;12:00;13:00;14:00;15:00;16:00").Split(';');
         for (int i = 0; i < 8; i++)
             txtOwnTimes[i].text = sOwnTimes[i];
-
-        globals.sSettingsOwnTime1 = sOwnTimes[0];
-        globals.sSettingsOwnTime2 = sOwnTimes[1];
-        globals.sSettingsOwnTime3 = sOwnTimes[2];
-        globals.sSettingsOwnTime4 = sOwnTimes[3];
-        globals.sSettingsOwnTime5 = sOwnTimes[4];
-        globals.sSettingsOwnTime6 = sOwnTimes[5];
-        globals.sSettingsOwnTime7 = sOwnTimes[6];
-        globals.sSettingsOwnTime8 = sOwnTimes[7];
+        OwnTimesToGlobals();
 
         globals.iFavCount = 0;
         foreach (string sFav in PlayerPrefs.GetString("Favourites").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))

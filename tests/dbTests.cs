@@ -4,13 +4,17 @@ using Xunit;
 
 public class dbTests
 {
-    static void AddView(string sFile, string sUser, int iVideo, long lTime)
+    /// <summary>
+    /// A view written straight into a database file; with a user, into a company report.
+    /// </summary>
+    public static void AddView(string sFile, string sUser, int iVideo, long lTime)
     {
         using (SqliteConnection c = new SqliteConnection("Data Source=" + sFile))
         {
             c.Open();
             SqliteCommand cmd = c.CreateCommand();
-            cmd.CommandText = null == sUser ? "INSERT INTO history (video, time) VALUES (@v, @t)" : "INSERT INTO history (user, video, time) VALUES (@u, @v, @t)";
+            cmd.CommandText = null == sUser ? "INSERT INTO history (video, time) VALUES (@v, @t)"
+                : "CREATE TABLE IF NOT EXISTS history (user TEXT, video INTEGER, time INTEGER); INSERT INTO history (user, video, time) VALUES (@u, @v, @t)";
             cmd.Parameters.AddWithValue("@u", sUser);
             cmd.Parameters.AddWithValue("@v", iVideo);
             cmd.Parameters.AddWithValue("@t", lTime);

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using Mono.Data.Sqlite;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -9,16 +8,7 @@ public class statisticsTests
 {
     static void AddViews(string sFile, DateTime dt, int iCount, string sUser = null)
     {
-        using (SqliteConnection c = new SqliteConnection("Data Source=" + sFile))
-        {
-            c.Open();
-            SqliteCommand cmd = c.CreateCommand();
-            cmd.CommandText = null == sUser ? "INSERT INTO history (video, time) VALUES (101, @t)"
-                : "CREATE TABLE IF NOT EXISTS history (user TEXT, video INTEGER, time INTEGER); INSERT INTO history (user, video, time) VALUES (@u, 101, @t)";
-            cmd.Parameters.AddWithValue("@u", sUser);
-            cmd.Parameters.AddWithValue("@t", globals.ToUnixTime(dt));
-            for (int i = 0; i < iCount; i++) cmd.ExecuteNonQuery();
-        }
+        for (int i = 0; i < iCount; i++) dbTests.AddView(sFile, sUser, 101, globals.ToUnixTime(dt));
     }
 
     static string Text(string sName) { return testScene.Named<Text>(sName).text; }
