@@ -13,22 +13,20 @@ public class backgroundTests
     {
         string sServer = testScene.Server();
         testScene.Start();
-        int iBefore = testScene.srv.lRequests.Count(s => s.StartsWith("POST"));
         testScene.Get<dbUser>().ViewAdd(101);
         Assert.True(testScene.WaitFor(() => 0 != PlayerPrefs.GetInt("ReportUpload"), 10));
-        Assert.Equal(iBefore + 1, testScene.srv.lRequests.Count(s => s.StartsWith("POST")));
-        Assert.Contains(testScene.srv.lRequests, s => "POST /reporting_placeholder" == s);
+        Assert.Equal(new[] { "POST /reporting_placeholder" }, testScene.Requests().Where(s => s.StartsWith("POST")));
         string sUpload = Directory.GetFiles(sServer + "/uploads").OrderBy(f => f).Last();
         Assert.Equal(File.ReadAllBytes(testScene.sDir + "/user2.db"), File.ReadAllBytes(sUpload));
 
         testScene.Restart();
         testScene.Wait(8);
-        Assert.Equal(iBefore + 1, testScene.srv.lRequests.Count(s => s.StartsWith("POST")));
+        Assert.Single(testScene.Requests(), s => s.StartsWith("POST"));
 
         testScene.Start();
         globals.bStandalone = true;
         testScene.Wait(8);
-        Assert.Equal(iBefore + 1, testScene.srv.lRequests.Count(s => s.StartsWith("POST")));
+        Assert.DoesNotContain(testScene.Requests(), s => s.StartsWith("POST"));
     }
 
     [Fact]
@@ -36,10 +34,9 @@ public class backgroundTests
     {
         testScene.Server();
         testScene.Start();
-        int iBefore = testScene.srv.lRequests.Count(s => s.Contains("register_lic2.php?action=refresh"));
         testScene.Wait(19);
-        Assert.Equal(iBefore, testScene.srv.lRequests.Count(s => s.Contains("register_lic2.php?action=refresh")));
-        Assert.True(testScene.WaitFor(() => iBefore + 1 == testScene.srv.lRequests.Count(s => s.Contains("register_lic2.php?action=refresh")), 5));
+        Assert.DoesNotContain(testScene.Requests(), s => s.Contains("register_lic2.php?action=refresh"));
+        Assert.True(testScene.WaitFor(() => 1 == testScene.Requests().Count(s => s.Contains("register_lic2.php?action=refresh")), 5));
         testScene.Wait(1);
         Assert.Equal("", PlayerPrefs.GetString("Reporting", "none"));
     }

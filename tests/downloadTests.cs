@@ -60,7 +60,7 @@ public class downloadTests
         Assert.True(testScene.WaitFor(() => !globals.bDownloadAll));
         Assert.Equal(3, globals.iDownloadStatus);
         Assert.False(File.Exists(testScene.sDir + "/1401.mp4"));
-        Assert.Single(testScene.srv.lRequests, s => s.Contains("/data/3.4/1401"));
+        Assert.Single(testScene.Requests(), s => s.Contains("/data/3.4/1401"));
     }
 
     [Fact]
@@ -113,7 +113,6 @@ public class downloadTests
     public void TheLogoIsAskedForOnceAtTheBreakScreen()
     {
         testScene.Server();
-        int iBefore = testScene.srv.lRequests.Count(s => s.Contains("logo.php"));
         testScene.StartBehindLicence();
         Assert.True(testScene.WaitFor(() => 1 == PlayerPrefs.GetInt("img_end"), 10));
         testScene.Restart();
@@ -121,6 +120,6 @@ public class downloadTests
         globals.dtLicenceValid = DateTime.Now.AddDays(30);
         testScene.Get<settings>().SetProgramState(4);
         testScene.Wait(2);
-        Assert.Equal(iBefore + 1, testScene.srv.lRequests.Count(s => s.Contains("logo.php")));
+        Assert.Single(testScene.Requests(), s => s.Contains("logo.php"));
     }
 }

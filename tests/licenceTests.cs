@@ -83,7 +83,7 @@ public class licenceTests
         Assert.Equal("Enter the personal activation code sent to you via email", txt.text);
         testScene.Named<InputField>("register.inputPin").text = "123456";
         Assert.True(testScene.WaitFor(() => "Incorrect activation code" == txt.text));
-        Assert.Contains(testScene.srv.lRequests, s => s.Contains("email=first.last%40mail.example&pin=123456&language=2"));
+        Assert.Contains(testScene.Requests(), s => s.Contains("email=first.last%40mail.example&pin=123456&language=2"));
         Assert.Equal(1, globals.iProgramState);
         Assert.Equal("", globals.sSettingsLicCode);
     }
@@ -173,14 +173,18 @@ public class licenceTests
         st.Purchase(store);
         Assert.False(globals.bBuyDelay);
 
-        // Paid only by the test's own call: the receipt goes to the licence server, which refuses.
+        // Paid only by the test's own call: the receipt, then the purchase, go to the licence
+        // server, which refuses each.
+        Text txt = testScene.Named<Text>("terms.txtLicEndMessage");
         st.bPaid = true;
         st.Initialize(store);
         Assert.True(globals.bValidSubscription);
-        int iBefore = testScene.srv.lRequests.Count(s => s.Contains("action=subscribe"));
+        Assert.True(testScene.WaitFor(() => txt.text.StartsWith("Tilaaminen")));
         globals.bBuyDelay = true;
         st.Purchase(store);
-        Assert.True(testScene.WaitFor(() => iBefore + 2 == testScene.srv.lRequests.Count(s => s.Contains("action=subscribe")) && !globals.bBuyDelay));
+        Assert.True(testScene.WaitFor(() => txt.text.StartsWith("Tilaaminen")));
+        Assert.False(globals.bBuyDelay);
+        Assert.Equal(2, testScene.Requests().Count(s => s.Contains("action=subscribe")));
         Assert.Equal(8, globals.iProgramState);
     }
 }

@@ -18,12 +18,24 @@ public static class testScene
     public static string sDir;
     public static server srv;
     public static string sServerDir;
+    static int iRequestsBefore;
 
+    /// <summary>
+    /// A new start in a new data folder. A request of an earlier test still running ends first,
+    /// so that the server's log counts from here only what this test causes.
+    /// </summary>
     public static void Start()
     {
         sDir = Path.Combine(Path.GetTempPath(), "breaktests", Guid.NewGuid().ToString("N"));
+        for (int i = 0; i < 200 && UnityEngine.Networking.UnityWebRequest.iRunning > 0; i++) System.Threading.Thread.Sleep(50);
+        iRequestsBefore = null == srv ? 0 : srv.lRequests.Count;
         Restart();
     }
+
+    /// <summary>
+    /// The requests that the server stand-in took since the last Start.
+    /// </summary>
+    public static string[] Requests() { return srv.lRequests.Skip(iRequestsBefore).ToArray(); }
 
     /// <summary>
     /// The program starts again on the same data folder; Wait runs its first frames.

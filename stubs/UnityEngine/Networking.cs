@@ -56,6 +56,8 @@ namespace UnityEngine.Networking
         public bool isHttpError;
         public float downloadProgress;
         public ulong downloadedBytes;
+        /// <summary>The requests sent and not yet ended, for the host.</summary>
+        public static int iRunning;
 
         public static string Redirect(string sUrl)
         {
@@ -85,6 +87,7 @@ namespace UnityEngine.Networking
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
+            Interlocked.Increment(ref iRunning);
             new Thread(Run) { IsBackground = true }.Start();
             return new UnityWebRequestAsyncOperation { fnDone = () => bDone };
         }
@@ -133,6 +136,7 @@ namespace UnityEngine.Networking
                 error = bAbort ? "Request aborted" : e.Message;
             }
             bDone = true;
+            Interlocked.Decrement(ref iRunning);
         }
 
         public void Abort()
