@@ -55,7 +55,7 @@ namespace UnityEngine
             catch (TargetInvocationException e) { Fail(e.InnerException); }
         }
 
-        internal static void Fail(Exception e)
+        public static void Fail(Exception e)
         {
             lExceptions.Add(e);
             Debug.Log("Exception: " + e);

@@ -45,7 +45,10 @@ namespace UnityEngine.UI
         internal List<Toggle> lToggles = new List<Toggle>();
     }
 
-    /// <summary>A change of isOn raises onValueChanged; in a group, switching one on switches the others off.</summary>
+    /// <summary>
+    /// A change of isOn raises onValueChanged; in a group, switching one on switches the others
+    /// off, and the one that is on stays on.
+    /// </summary>
     public class Toggle : Selectable
     {
         bool bOn;
@@ -64,6 +67,7 @@ namespace UnityEngine.UI
             set
             {
                 if (bOn == value) return;
+                if (!value && null != tgGroup && !tgGroup.lToggles.Exists(t => t != this && t.isOn)) return;
                 bOn = value;
                 if (bOn && null != tgGroup)
                     foreach (Toggle t in tgGroup.lToggles)
