@@ -75,6 +75,7 @@ public static class scene
             if (t == typeof(GameObject)) f.SetValue(c, Make(sName, goParent));
             else if (typeof(Component).IsAssignableFrom(t)) f.SetValue(c, Make(t, sName, goParent));
             else f.SetValue(c, Activator.CreateInstance(t));
+            if (f.GetValue(c) is Sprite) ((Sprite)f.GetValue(c)).name = sName;
         }
         return c;
     }
@@ -96,6 +97,18 @@ public static class scene
         h.onEnter.AddListener(aEnter);
         h.onLeave.AddListener(aLeave);
         return h;
+    }
+
+    /// <summary>
+    /// A download icon on go, its parts under goParent; the percentage shows inside goText, which
+    /// the icon shows and hides.
+    /// </summary>
+    static downloadIconHandler DownloadIcon(GameObject go, GameObject goParent, string sPrefix)
+    {
+        downloadIconHandler dih = Add<downloadIconHandler>(go);
+        dih.goText = Make(sPrefix + ".goText", goParent);
+        dih.txtPercentage = Add<Text>(sPrefix + ".txtPercentage", dih.goText);
+        return Wire(dih, goParent, sPrefix);
     }
 
     /// <summary>
@@ -178,16 +191,15 @@ public static class scene
         trm.inputSettingsLic = set.txtLicKey = reg.inputSettingsLic = lic.txtLicKeySettings = Add<InputField>("settings.txtLicKey", lrSettings);
         trm.tglAccept = lic.tglTermsAccept = Add<Toggle>("terms.tglAccept", lrTerms);
         trm.goButtonBuy = ButtonFor("terms.goButtonBuy", lrExpired, trm.OrderClick).gameObject;
-        lic.txtLicValid = Add<Text>("translator_settings.txtLicValid", lrSettings);
         Wire(trm, lrExpired);
         lic.tglOkSettings = Add<Toggle>("license.tglOkSettings", lrSettings);
         Wire(lic, lrTerms);
         lic.btnAccept.onClick.AddListener(trm.AcceptTerms);
-        OnChange(lic.txtLicKey, lic.Validate);
         // Accepting is possible once the terms are ticked; a key typed must also pass.
         lic.btnAccept.interactable = false;
-        trm.tglAccept.onValueChanged.AddListener(b => lic.btnAccept.interactable = b);
-        OnChange(trm.tglAccept, lic.Validate);
+        UnityAction aAccept = () => { lic.btnAccept.interactable = trm.tglAccept.isOn; lic.Validate(); };
+        OnChange(trm.tglAccept, aAccept);
+        OnChange(lic.txtLicKey, aAccept);
         OnChange(set.txtLicKey, lic.ValidateSettings);
         OnChange(set.txtLicKey, set.SettingsChange);
         Add<mouse_paste>(lic.txtLicKey.gameObject).txtField = lic.txtLicKey;
@@ -219,7 +231,6 @@ public static class scene
 
         // 2 Settings
         translator_settings ts = Add<translator_settings>(goMain);
-        ts.txtLicValid = lic.txtLicValid;
         string[] sTimings = { "30", "45", "60", "75", "90", "120", "Own", "Off" };
         ToggleGroup grpTiming = Add<ToggleGroup>("settings.timing", lrSettings);
         for (int i = 0; i < 8; i++)
@@ -310,7 +321,7 @@ public static class scene
             Add<Text>("exButtonFavLabel" + i, ico.btnAddFav.gameObject);
             Add<Text>("exButtonRmFavLabel" + i, ico.btnRmFav.gameObject);
             // A tile's icon has no play button of its own: it follows its tile's download.
-            Wire(Add<downloadIconHandler>(btn.gameObject), btn.gameObject, "exButton" + i + ".download").goButton = null;
+            DownloadIcon(btn.gameObject, btn.gameObject, "exButton" + i + ".download").goButton = null;
         }
         Wire(tp, lrPrograms);
 
@@ -319,6 +330,7 @@ public static class scene
         vp.db = db;
         vp.player = Add<VideoPlayer>("vplayer.player", lrPlayer);
         vp.aSource = vol.Audio = Add<AudioSource>("vplayer.aSource", lrPlayer);
+        vp.Volume = vol;
         vp.btnPlay = ButtonFor("vplayer.btnPlay", lrPlayer, () => vp.SetPlayerState(1));
         vp.btnPause = ButtonFor("vplayer.btnPause", lrPlayer, () => vp.SetPlayerState(2));
         ButtonFor("vplayer.btnStop", lrPlayer, () => vp.SetPlayerState(0));
@@ -328,15 +340,19 @@ public static class scene
         tpl.tglMute = vol.tglMute = Add<Toggle>("volume.tglMute", lrPlayer);
         OnChange(vp.tglFavourites, vp.FavouriteToggle);
         Wire(vp, lrPlayer);
-        downloadIconHandler dih = Wire(Add<downloadIconHandler>("vplayer.download", lrPlayer), lrPlayer, "vplayer.download");
+        downloadIconHandler dih = DownloadIcon(Make("vplayer.download", lrPlayer), lrPlayer, "vplayer.download");
         dih.goButton = vp.btnPlay.gameObject;
-        foreach (string sTip in new[] { "Play", "Stop", "Pause", "Replay", "Subtitles", "Mute", "Favourites" })
+        tpl.tglSubtitles = Add<Toggle>("translator_player.tglSubtitles", lrPlayer);
+        string[] sTips = { "Play", "Stop", "Pause", "Replay", "Subtitles", "Mute", "Favourites" };
+        GameObject[] goTipped = { vp.btnPlay.gameObject, Named("vplayer.btnStop"), vp.btnPause.gameObject, Named("vplayer.btnReplay"),
+            tpl.tglSubtitles.gameObject, vol.tglMute.gameObject, vp.tglFavourites.gameObject };
+        for (int i = 0; i < 7; i++)
         {
-            Tooltip tip = Add<Tooltip>("tooltip" + sTip, lrPlayer);
-            tip.txtTooltip = Add<Text>("translator_player.txtTooltip" + sTip, tip.gameObject);
-            typeof(translator_player).GetField("txtTooltip" + sTip).SetValue(tpl, tip.txtTooltip);
+            Tooltip tip = Add<Tooltip>("tooltip" + sTips[i], lrPlayer);
+            tip.txtTooltip = Add<Text>("translator_player.txtTooltip" + sTips[i], tip.gameObject);
+            typeof(translator_player).GetField("txtTooltip" + sTips[i]).SetValue(tpl, tip.txtTooltip);
+            Hover(goTipped[i], tip.TooltipShow, tip.TooltipHide);
         }
-        Hover(vp.btnPlay.gameObject, Named("tooltipPlay").GetComponent<Tooltip>().TooltipShow, Named("tooltipPlay").GetComponent<Tooltip>().TooltipHide);
         Wire(tpl, lrPlayer);
         Wire(vol, lrPlayer);
         vol.AudioSlider.onValueChanged.AddListener(f => vol.SetVolumeBySlider());
@@ -361,8 +377,13 @@ public static class scene
         stat.db = db;
         stat.dbCompany = dbc;
         stat.goHrField1 = Make("statistics.goHrField1", lrStatistics);
-        ButtonFor("statistics.personal", stat.goHrField1, stat.GetPersonalReport);
-        ButtonFor("statistics.company", stat.goHrField1, stat.GetCompanyReport);
+        translator_statistics tst = Add<translator_statistics>(goMain);
+        tst.txtHrCaptionPersonal = Add<Text>("translator_statistics.txtHrCaptionPersonal", ButtonFor("statistics.personal", stat.goHrField1, stat.GetPersonalReport).gameObject);
+        tst.txtHrCaptionCompany = Add<Text>("translator_statistics.txtHrCaptionCompany", ButtonFor("statistics.company", stat.goHrField1, stat.GetCompanyReport).gameObject);
+        stat.goHrField2 = Make("statistics.goHrField2", lrStatistics);
+        stat.UserCount = Make("statistics.UserCount", stat.goHrField2);
+        stat.txtUsers = Add<Text>("statistics.txtUsers", stat.UserCount);
+        tst.txtHrCaptionUsers = Add<Text>("translator_statistics.txtHrCaptionUsers", stat.goHrField2);
         for (int i = 0; i < 52; i++)
         {
             Add<Image>("Bar (" + i + ")", lrStatistics);
@@ -370,11 +391,10 @@ public static class scene
         }
         foreach (string sName in new[] { "labStat1", "labStat2", "labStat3", "labStat4", "txtStatDays", "txtStatAvg", "txtStatTotal" })
             Add<Text>(sName, lrStatistics);
-        translator_statistics tst = Add<translator_statistics>(goMain);
         tst.txtScale7d = Add<Text>("translator_statistics.txtScale7d", ButtonFor("statistics.7d", lrStatistics, () => stat.SetScale(7)).gameObject);
         tst.txtScale30d = Add<Text>("translator_statistics.txtScale30d", ButtonFor("statistics.30d", lrStatistics, () => stat.SetScale(30)).gameObject);
         tst.txtScale6m = Add<Text>("translator_statistics.txtScale6m", ButtonFor("statistics.6m", lrStatistics, () => stat.SetScale(183)).gameObject);
-        tst.txtScale12m = Add<Text>("translator_statistics.txtScale12m", ButtonFor("statistics.12m", lrStatistics, () => stat.SetScale(365)).gameObject);
+        tst.txtScale12m = Add<Text>("translator_statistics.txtScale12m", ButtonFor("statistics.12m", lrStatistics, () => stat.SetScale(364)).gameObject);
         tst.txtSearchButton = Add<Text>("translator_statistics.txtSearchButton", ButtonFor("statistics.search", lrStatistics, stat.Search).gameObject);
         Wire(stat, lrStatistics);
         Wire(tst, lrStatistics);

@@ -44,16 +44,24 @@ public class settings : MonoBehaviour
             objOwnTimes.tglOwnTime5, objOwnTimes.tglOwnTime6, objOwnTimes.tglOwnTime7, objOwnTimes.tglOwnTime8 };
     }
 
+    /// <summary>
+    /// The time typed in a field when its validator passes it, else sTime.
+    /// </summary>
+    string ValidTime(InputField txtField, string sTime)
+    {
+        return txtField.GetComponent<validator>().TimeValidate(txtField.text) ? txtField.text : sTime;
+    }
+
     void OwnTimesToGlobals()
     {
-        globals.sSettingsOwnTime1 = txtOwnTimes[0].text;
-        globals.sSettingsOwnTime2 = txtOwnTimes[1].text;
-        globals.sSettingsOwnTime3 = txtOwnTimes[2].text;
-        globals.sSettingsOwnTime4 = txtOwnTimes[3].text;
-        globals.sSettingsOwnTime5 = txtOwnTimes[4].text;
-        globals.sSettingsOwnTime6 = txtOwnTimes[5].text;
-        globals.sSettingsOwnTime7 = txtOwnTimes[6].text;
-        globals.sSettingsOwnTime8 = txtOwnTimes[7].text;
+        globals.sSettingsOwnTime1 = ValidTime(txtOwnTimes[0], globals.sSettingsOwnTime1);
+        globals.sSettingsOwnTime2 = ValidTime(txtOwnTimes[1], globals.sSettingsOwnTime2);
+        globals.sSettingsOwnTime3 = ValidTime(txtOwnTimes[2], globals.sSettingsOwnTime3);
+        globals.sSettingsOwnTime4 = ValidTime(txtOwnTimes[3], globals.sSettingsOwnTime4);
+        globals.sSettingsOwnTime5 = ValidTime(txtOwnTimes[4], globals.sSettingsOwnTime5);
+        globals.sSettingsOwnTime6 = ValidTime(txtOwnTimes[5], globals.sSettingsOwnTime6);
+        globals.sSettingsOwnTime7 = ValidTime(txtOwnTimes[6], globals.sSettingsOwnTime7);
+        globals.sSettingsOwnTime8 = ValidTime(txtOwnTimes[7], globals.sSettingsOwnTime8);
     }
 
     int GetMask(Toggle[] tgls)
@@ -73,8 +81,8 @@ public class settings : MonoBehaviour
     }
 
     /// <summary>
-    /// Reads the screen into globals and asks for a save. A licence key is taken only when it
-    /// passes the check.
+    /// Reads the screen into globals and asks for a save. A time or a licence key is taken only
+    /// when it passes the check.
     /// </summary>
     public void SettingsChange()
     {
@@ -93,8 +101,8 @@ public class settings : MonoBehaviour
         globals.iRandomSettings = tglRandomFavourites.isOn ? 1 : 0;
 
         OwnTimesToGlobals();
-        globals.sSettingsTimingBegin = txtTimingBegin.text;
-        globals.sSettingsTimingEnd = txtTimingEnd.text;
+        globals.sSettingsTimingBegin = ValidTime(txtTimingBegin, globals.sSettingsTimingBegin);
+        globals.sSettingsTimingEnd = ValidTime(txtTimingEnd, globals.sSettingsTimingEnd);
 
         if (default(DateTime) != globals.LicenceValidate(txtLicKey.text))
             globals.sSettingsLicCode = txtLicKey.text;
@@ -112,7 +120,8 @@ public class settings : MonoBehaviour
         PlayerPrefs.SetInt("RandomGroups", globals.iRandomGroups);
         PlayerPrefs.SetInt("RandomPos", globals.iRandomPos);
         PlayerPrefs.SetInt("Volume", globals.iVolume);
-        PlayerPrefs.SetString("OwnTimes", string.Join(";", txtOwnTimes.Select(t => t.text).ToArray()));
+        PlayerPrefs.SetString("OwnTimes", string.Join(";", new[] { globals.sSettingsOwnTime1, globals.sSettingsOwnTime2, globals.sSettingsOwnTime3,
+            globals.sSettingsOwnTime4, globals.sSettingsOwnTime5, globals.sSettingsOwnTime6, globals.sSettingsOwnTime7, globals.sSettingsOwnTime8 }));
         PlayerPrefs.SetString("TimingBegin", globals.sSettingsTimingBegin);
         PlayerPrefs.SetString("TimingEnd", globals.sSettingsTimingEnd);
         PlayerPrefs.SetString("Favourites", string.Join(";", globals.iFavourites.Take(globals.iFavCount).Select(i => i.ToString()).ToArray()));
@@ -187,21 +196,32 @@ public class settings : MonoBehaviour
     }
 
     /// <summary>
+    /// The screen of the licence; an expired one asks the licence server once for its renewal.
+    /// </summary>
+    void ToLicenceState()
+    {
+        globals.iProgramState = LicenceState();
+
+        if (globals.iProgramState >= 8)
+            Terms.UpdateLicense(globals.sSettingsLicCode);
+    }
+
+    /// <summary>
     /// Called by the menu and the buttons. The screens from settings to the player need a valid
     /// licence; without one the licence decides the screen.
     /// </summary>
     public void SetProgramState(int iState)
     {
         if ((iState >= 2) && (iState <= 7) && (4 != LicenceState()))
-            iState = LicenceState();
-
-        globals.iProgramState = iState;
+            ToLicenceState();
+        else
+            globals.iProgramState = iState;
     }
 
     void Start()
     {
         Load();
-        globals.iProgramState = LicenceState();
+        ToLicenceState();
     }
 
     void Update()

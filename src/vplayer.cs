@@ -19,8 +19,9 @@ public class vplayer : MonoBehaviour
     public Toggle tglFavourites;
     public downloader dnlr;
     public dbUser db;
+    public volume Volume;
     int iPlayerState;
-    int iSelectedVideoPrev;
+    int iPlayerVideo;   // the video that the player holds
     bool bWaitDownload;
 
     void PrepareCompleted(VideoPlayer vp)
@@ -32,6 +33,7 @@ public class vplayer : MonoBehaviour
 
     void PlayFromStart()
     {
+        iPlayerVideo = globals.iSelectedVideo;
         string sFile = globals.sDataPath + "/" + globals.iSelectedVideo + ".mp4";
 
         if (!File.Exists(sFile))
@@ -50,7 +52,7 @@ public class vplayer : MonoBehaviour
     }
 
     /// <summary>
-    /// 0 stop, 1 play (or continue after a pause), 2 pause, 3 replay from the start. Stopping
+    /// 0 stop, 1 play (or continue the paused video), 2 pause, 3 replay from the start. Stopping
     /// the player opened from the programs returns to them.
     /// </summary>
     public void SetPlayerState(int iState)
@@ -65,7 +67,7 @@ public class vplayer : MonoBehaviour
                 globals.iProgramState = 3;
         }
 
-        if (2 == iPlayerState && 1 == iState)
+        if (2 == iPlayerState && 1 == iState && iPlayerVideo == globals.iSelectedVideo)
         {   //continue
             player.Play();
         }
@@ -125,15 +127,12 @@ public class vplayer : MonoBehaviour
     {
         player.prepareCompleted += PrepareCompleted;
         aSource.volume = globals.iVolume / 1000f;
+        Volume.AudioSlider.value = Volume.AudioSliderBig.value = aSource.volume;
     }
 
     void Update()
     {
-        if (iSelectedVideoPrev != globals.iSelectedVideo)
-        {
-            iSelectedVideoPrev = globals.iSelectedVideo;
-            tglFavourites.isOn = IsFavourite();
-        }
+        tglFavourites.isOn = IsFavourite();
 
         // A missing video plays once its download ends, and stops when it fails.
         if (bWaitDownload && 0 != globals.iDownloadStatus)

@@ -89,6 +89,7 @@ public class downloadTests
         Engine.Frame();
         Assert.False(globals.bDownloading);
         Assert.False(scene.Named("vplayer.download.goText").activeSelf);
+        Assert.Null(GameObject.Find("vplayer.download.txtPercentage"));
     }
 
     [Fact]

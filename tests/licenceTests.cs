@@ -16,7 +16,8 @@ public class licenceTests
         InputField inpKey = testScene.Named<InputField>("license.txtLicKey");
         Assert.False(btnAccept.interactable);
         inpKey.text = "ABCDEFGHIJKLMNOPQRST20000ABCDE";
-        Assert.Equal("Sinun on hyväksyttävä kayttöehdot ensin", testScene.Named<Text>("translator_settings.txtLicValid").text);
+        Assert.Equal("Sinun on hyväksyttävä kayttöehdot ensin", testScene.Named<Text>("license.txtLicValid").text);
+        Assert.Equal("Virheellinen lisenssiavain", testScene.Named<Text>("translator_settings.txtLicValid").text);
 
         testScene.Named<Toggle>("terms.tglAccept").isOn = true;
         Assert.False(btnAccept.interactable);
@@ -25,10 +26,9 @@ public class licenceTests
         Assert.Equal("", globals.sSettingsLicCode);
 
         // Without a key, ticked terms can be accepted: on to the settings, and the terms are kept.
-        testScene.Start();
-        testScene.Wait(0.3f);
-        testScene.Named<Toggle>("terms.tglAccept").isOn = true;
-        testScene.Named<Button>("license.btnAccept").onClick.Invoke();
+        inpKey.text = "";
+        Assert.True(btnAccept.interactable);
+        btnAccept.onClick.Invoke();
         testScene.Wait(0.2f);
         Assert.Equal(2, globals.iProgramState);
         Assert.True(scene.Named("lrSettings").activeSelf);
@@ -130,16 +130,32 @@ public class licenceTests
     }
 
     [Fact]
-    public void RenewalAndPurchaseAreRefusedByTheServer()
+    public void AnExpiredLicenceAsksForItsRenewalAndPurchaseIsRefused()
     {
         testScene.Server();
-        testScene.StartBehindLicence(8);
+        testScene.StartBehindLicence();
         terms trm = testScene.Get<terms>();
         Text txt = testScene.Named<Text>("terms.txtLicEndMessage");
-        trm.UpdateLicense("ABCDEFGHIJKLMNOPQRST20000ABCDE");
+        globals.dtLicenceValid = DateTime.Today.AddDays(-1);
+        testScene.Named<Button>("menu.programs").onClick.Invoke();
+        Assert.Equal(8, globals.iProgramState);
         Assert.Equal("Otetaan yhteys palvelimeen", txt.text);
         Assert.True(testScene.WaitFor(() => 1 == globals.iProgramState));
+        Assert.Single(testScene.Requests(), s => s.Contains("register_lic.php?action=refresh"));
         Assert.False(globals.bLicOk);
+
+        string sServer = Environment.GetEnvironmentVariable("BREAK_SERVER");
+        Environment.SetEnvironmentVariable("BREAK_SERVER", "http://127.0.0.1:9");
+        try
+        {
+            testScene.Named<Button>("menu.statistics").onClick.Invoke();
+            Assert.True(testScene.WaitFor(() => txt.text.StartsWith("Yhteyttä palvelimeen ei saatu")));
+            Assert.Equal(8, globals.iProgramState);
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("BREAK_SERVER", sServer);
+        }
 
         globals.bBuyDelay = true;
         scene.Named("terms.goButtonBuy").SetActive(false);

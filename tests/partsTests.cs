@@ -62,6 +62,8 @@ public class partsTests
         testScene.Wait(0.3f);
         Assert.Equal(400, globals.iVolume);
         Assert.Equal(0.4f, testScene.Get<vplayer>().aSource.volume);
+        Assert.Equal(0.4f, testScene.Get<volume>().AudioSlider.value);
+        Assert.Equal(0.4f, testScene.Get<volume>().AudioSliderBig.value);
     }
 
     [Fact]
@@ -76,11 +78,16 @@ public class partsTests
         testScene.Wait(0.1f);
         Assert.Same(exi.exGuideImage_Stand, exi.imgTarget.sprite);
 
-        Assert.False(scene.Named("tooltipPlay").activeSelf);
-        testScene.Named<hoverEvents>("vplayer.btnPlay").onEnter.Invoke();
-        Assert.True(scene.Named("tooltipPlay").activeSelf);
-        testScene.Named<hoverEvents>("vplayer.btnPlay").onLeave.Invoke();
-        Assert.False(scene.Named("tooltipPlay").activeSelf);
+        string[] sControls = { "vplayer.btnPlay", "vplayer.btnStop", "vplayer.btnPause", "vplayer.btnReplay", "translator_player.tglSubtitles", "volume.tglMute", "vplayer.tglFavourites" };
+        string[] sTips = { "Play", "Stop", "Pause", "Replay", "Subtitles", "Mute", "Favourites" };
+        for (int i = 0; i < 7; i++)
+        {
+            Assert.False(scene.Named("tooltip" + sTips[i]).activeSelf);
+            testScene.Named<hoverEvents>(sControls[i]).onEnter.Invoke();
+            Assert.True(scene.Named("tooltip" + sTips[i]).activeSelf);
+            testScene.Named<hoverEvents>(sControls[i]).onLeave.Invoke();
+            Assert.False(scene.Named("tooltip" + sTips[i]).activeSelf);
+        }
 
         Image imgFav = testScene.Named<Image>("vplayer.imgFavourite");
         Assert.False(imgFav.enabled);

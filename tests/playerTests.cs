@@ -40,6 +40,16 @@ public class playerTests
         Assert.True(player.frame < lFrame);
         Assert.Equal(2, db.QueryCount(lNow - 5, lNow + 5));
 
+        // Another video selected while paused plays from its start.
+        File.WriteAllBytes(testScene.sDir + "/102.mp4", new byte[1000]);
+        vp.SetPlayerState(2);
+        globals.iSelectedVideo = 102;
+        vp.SetPlayerState(1);
+        testScene.Wait(0.2f);
+        Assert.EndsWith("/102.mp4", player.url);
+        Assert.True(player.frame < lFrame);
+        Assert.Equal(3, db.QueryCount(lNow - 5, lNow + 5));
+
         // 100 frames: the video ends after 4 seconds and stops.
         testScene.Wait(5);
         Assert.False(player.isPlaying);
@@ -56,9 +66,12 @@ public class playerTests
         testScene.Named<Toggle>("exGroupL2").isOn = true;
         testScene.Named<hoverEvents>("exButton2").onEnter.Invoke();
         Assert.Equal(202, globals.iSelectedVideo);
+        testScene.Wait(0.1f);
+        testScene.Named<Button>("exButton2Fav").onClick.Invoke();
         testScene.Named<Button>("exButton2Play").onClick.Invoke();
         testScene.Wait(0.5f);
         Assert.Equal(7, globals.iProgramState);
+        Assert.True(testScene.Get<vplayer>().tglFavourites.isOn);
         Assert.True(scene.Named("lrPlayer").activeSelf);
         Assert.True(testScene.Get<vplayer>().player.isPlaying);
         testScene.Named<Button>("vplayer.btnStop").onClick.Invoke();

@@ -62,7 +62,11 @@ public class settingsTests
         inp.text = "25.00";
         testScene.Wait(0.2f);
         Assert.Equal(248 / 255f, inp.colors.normalColor.r, 3);
+        // A refused time is neither taken nor saved when another setting changes.
+        Set("settings.tglDaySat", true);
+        testScene.Wait(0.2f);
         Assert.Equal("10:00", globals.sSettingsOwnTime2);
+        Assert.Equal("10:00", PlayerPrefs.GetString("OwnTimes").Split(';')[1]);
         inp.text = "9.5";
         testScene.Wait(0.2f);
         Assert.Equal("10:00", globals.sSettingsOwnTime2);

@@ -22,6 +22,8 @@ public class statisticsTests
         AddViews(testScene.sDir + "/user2.db", DateTime.Today.AddDays(-7), 5);
         testScene.Get<settings>().SetProgramState(5);
         testScene.Wait(0.3f);
+        Assert.Null(GameObject.Find("translator_statistics.txtHrCaptionCompany"));
+        Assert.Null(GameObject.Find("statistics.txtUsers"));
 
         Assert.True(scene.Named("Bar (6)").activeSelf);
         Assert.False(scene.Named("Bar (7)").activeSelf);
@@ -43,9 +45,11 @@ public class statisticsTests
     public void LongRangesDrawWeeksAndTypedDatesAreUsed()
     {
         testScene.StartBehindLicence(5);
+        AddViews(testScene.sDir + "/user2.db", DateTime.Now, 2);
         testScene.Named<Button>("statistics.12m").onClick.Invoke();
         Assert.True(scene.Named("Bar (51)").activeSelf);
-        DateTime dtStart = DateTime.Now.AddDays(-364);
+        Assert.Equal(1f, testScene.Named<Image>("Bar (51)").rectTransform.localScale.y);
+        DateTime dtStart = DateTime.Now.AddDays(-363);
         Assert.Equal(dtStart.AddDays(7).Day + "\n" + dtStart.AddDays(7).Month, Text("BarLabel (1)"));
 
         testScene.Named<InputField>("statistics.txtBegin").text = "1.3.2024";
