@@ -61,7 +61,7 @@ public class downloader : MonoBehaviour {
     {
         string  sLocalFile = "";
 
-        sLocalFile = globals.sDataPath + "/" + sFile;
+        sLocalFile = globals.sDataPath + "/" + sFile + ".mp4";
 
         if (File.Exists(sLocalFile))
         {
@@ -83,7 +83,7 @@ public class downloader : MonoBehaviour {
 
         globals.iDownloadStatus = 0;
 
-        sLocalFile = globals.sDataPath + "/" + sFile;
+        sLocalFile = globals.sDataPath + "/" + sFile + ".mp4";
      
         print(sLocalFile);
 
@@ -229,7 +229,7 @@ public class downloader : MonoBehaviour {
         if (globals.bStandalone)
         {
             PlayerPrefs.SetInt("img_end", 1);
-            yield return null;
+            yield break;
         }
 
         string sURL = "https://admin.example/public/logo.php?lic=" + globals.sSettingsLicCode;

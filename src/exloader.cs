@@ -1120,6 +1120,10 @@ public class exloader : MonoBehaviour
             btn.image.sprite = LoadImage(iVideo);
             btn.gameObject.SetActive(true);
 
+            downloadIcon = btn.gameObject.GetComponent<downloadIconHandler>();
+            downloadIcon.SetStatusNormal();
+            downloadIcon.SetStatusDownloadingEnded();
+
             Labels[i].text = globals.sNames[iVideo];
 
             if (DownloadCheck(iVideo))

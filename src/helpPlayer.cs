@@ -137,7 +137,7 @@ public class helpPlayer : MonoBehaviour
             }
 
             length = (long)player.frameCount;
-            if (player.frame == length && player.frameCount > 0)
+            if (player.frame == length - 1 && player.frameCount > 0)
             {
                 SetPlayerState(0);
             }

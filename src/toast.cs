@@ -20,6 +20,7 @@ public class toast : MonoBehaviour
         // The launcher receives the language number as an argument, for example "-notify -2".
         p.StartInfo.Arguments = "-notify -" + globals.iSettingsLanguage.ToString();
         p.Start();
+        p.Dispose();
     }
 
     // Use this for initialization

@@ -47,6 +47,7 @@ public class uploader : MonoBehaviour
 			    // next hourly pass.
 			    PlayerPrefs.SetInt("ReportUpload",globals.GetEpoch());
 			}
+			www.Dispose();
 		    }
 		}
 	    }

@@ -150,7 +150,7 @@ public class vplayer : MonoBehaviour
             btnPlay.gameObject.SetActive(false);
             btnPause.gameObject.SetActive(true);
 
-            if (player.frameCount > 0 && (ulong)player.frame == player.frameCount)
+            if (player.frameCount > 0 && (ulong)player.frame == player.frameCount - 1)
             {
                 SetPlayerState(0);
             }

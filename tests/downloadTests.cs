@@ -73,6 +73,7 @@ public class downloadTests
         Assert.Equal(1, testScene.Get<downloader>().doDownload("603"));
         Assert.True(testScene.WaitFor(() => 0 != globals.iDownloadStatus));
         Assert.Equal(1008, new FileInfo(testScene.sDir + "/603.mp4").Length);
+        Assert.Equal(2, testScene.Get<downloader>().doDownload("603"));
     }
 
     [Fact]

@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine's video player (UnityEngine.Video): it decodes nothing. Prepare
 // completes on the next frame; playing advances the frame number with the simulated clock at
-// 25 frames a second. The length is the clip's frameCount, or for a url one frame for every
-// 10 bytes of the file (a 1000-byte file plays 100 frames, 4 seconds).
+// 25 frames a second, up to the last frame's index, frameCount - 1. The length is the clip's
+// frameCount, or for a url one frame for every 10 bytes of the file (a 1000-byte file plays 100
+// frames, 4 seconds).
 using System.IO;
 
 namespace UnityEngine.Video
@@ -75,8 +76,9 @@ namespace UnityEngine.Video
             {
                 fPlayed += Time.time - fPrev;
                 fPrev = Time.time;
-                frame = (long)System.Math.Min(frameCount, (ulong)(fPlayed * 25));
-                if ((ulong)frame == frameCount) isPlaying = false;
+                ulong iLast = frameCount > 0 ? frameCount - 1 : 0;
+                frame = (long)System.Math.Min(iLast, (ulong)(fPlayed * 25));
+                if ((ulong)frame == iLast) isPlaying = false;
             }
         }
     }
