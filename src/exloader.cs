@@ -447,7 +447,6 @@ public class exloader : MonoBehaviour
 
     Button GetButton(int iButton)
     {
-        Button btn = GameObject.Find("exButton11").GetComponent<Button>();
         return GameObject.Find("exButton" + iButton).GetComponent<Button>();
     }
 
@@ -1136,7 +1135,7 @@ public class exloader : MonoBehaviour
             }
         }
 
-        for (i = i; i < 50; i++)
+        for (; i < 50; i++)
         {
             btn = Buttons[i];
             btn.gameObject.SetActive(false);
@@ -1180,7 +1179,7 @@ public class exloader : MonoBehaviour
             }
         }
 
-        for (i = i; i < 50; i++)
+        for (; i < 50; i++)
         {
             btn = Buttons[i];
             btn.gameObject.SetActive(false);
