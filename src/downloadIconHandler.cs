@@ -23,7 +23,7 @@ public class downloadIconHandler : MonoBehaviour {
     /// </summary>
     int iStatus = 0;
 
-    bool    bDowloading = false;
+    bool    bDownloading = false;
 
     /// <summary>
     /// Set but never read here.
@@ -46,12 +46,12 @@ public class downloadIconHandler : MonoBehaviour {
 
     public void SetStatusDownloading()
     {
-        bDowloading = true;
+        bDownloading = true;
     }
 
     public void SetStatusDownloadingEnded()
     {
-        bDowloading = false;
+        bDownloading = false;
     }
 
     /** Query for download all */
@@ -67,7 +67,7 @@ public class downloadIconHandler : MonoBehaviour {
     public bool QueryDownload()
     {
         /** Download all */
-        if (1 == iStatus || bDowloading ) return true;
+        if (1 == iStatus || bDownloading ) return true;
 
         return false;
     }
@@ -94,12 +94,12 @@ public class downloadIconHandler : MonoBehaviour {
             /* Check for user cancel event for exercises, only for play button*/
             if ( !globals.bDownloading )
             {
-                bDowloading = false;
+                bDownloading = false;
                 iStatus = 0;
             } 
             else
             {
-                bDowloading = true;
+                bDownloading = true;
                 iStatus = 0;
             }  
         }else
@@ -116,7 +116,7 @@ public class downloadIconHandler : MonoBehaviour {
         }
 
         /* Display text and loader if downloading*/
-        if (bDowloading)
+        if (bDownloading)
         {
             goDownload.SetActive(true);
             goHandle.SetActive(true);
@@ -167,7 +167,7 @@ public class downloadIconHandler : MonoBehaviour {
         */
         if (100 == globals.iDownloadProgress)
         {
-            bDowloading = false;
+            bDownloading = false;
         }
     }
 }

@@ -113,7 +113,7 @@ public class downloader : MonoBehaviour {
 			Debug.Log("Downloading : " + req.downloadProgress*100f + "%");
 
             /* Save settings to global settings structure */
-            globals.iDownloadProgress = (int)(req.downloadProgress * (float)100);
+            globals.iDownloadProgress = (int)(req.downloadProgress * 100);
 
 			yield return new WaitForSeconds(0.2f);
 
@@ -154,7 +154,7 @@ public class downloader : MonoBehaviour {
             sURL = "https://media.example/data/3.4/" + sFile + ".mp4";
         }
 
-        Debug.Log("URL:" + sURL); ;
+        Debug.Log("URL:" + sURL);
 
 		using (UnityWebRequest request = UnityWebRequest.Get(sURL))
         {
@@ -257,11 +257,9 @@ public class downloader : MonoBehaviour {
                 else
 				{
 		            string sLocalFile;
-		            ulong len;
 
 					sLocalFile = globals.sDataPath + "/img_end.jpg";
 					Debug.Log(sLocalFile);
-					len = request.downloadedBytes;
 
 					File.WriteAllBytes(sLocalFile, request.downloadHandler.data);
 				}
