@@ -105,15 +105,15 @@ public class statistics : MonoBehaviour
         }
 
         DateTime dtStart;
-        DateTime fillStart;
+        DateTime dtRangeStart;
         DateTime dtEnd;
         int iBars = 52;
         int iMax = 0;
         int iSum = 0;
-        long lFill;
-        long lReports;
+        long lBarStart;
+        long lBarEnd;
         dtStart = ParseDate(txtBegin.text);
-        fillStart = dtStart;
+        dtRangeStart = dtStart;
         dtEnd = ParseDate(txtEnd.text);
         // The end date is made exclusive by moving it to midnight of the following day, so the
         // chosen end day is counted in full.
@@ -121,29 +121,29 @@ public class statistics : MonoBehaviour
 
         // The range length in days decides the bar width. For example, 4.3 to 10.3 gives 7 daily
         // bars, while a 90-day range gives 13 weekly bars.
-        int iBarTypeDay = (int)(dtEnd - dtStart).TotalDays;
+        int iRangeDays = (int)(dtEnd - dtStart).TotalDays;
 
         for (i = 0; i < iBars; i++)
         {
             Bars[i].gameObject.SetActive(true);
             BarLabels[i].gameObject.SetActive(true);
 
-            lFill = globals.ToUnixTime(dtStart);
-            if (iBarTypeDay > 52)
+            lBarStart = globals.ToUnixTime(dtStart);
+            if (iRangeDays > 52)
             {
-                lReports = lFill + 86400 * 7;
+                lBarEnd = lBarStart + 86400 * 7;
             }
             else
             {
-                lReports = lFill + 86400 * 1;
+                lBarEnd = lBarStart + 86400 * 1;
             }
             if (globals.bStatCompany)
             {
-                iValues[i] = dbCompany.QueryCount(lFill, lReports);
+                iValues[i] = dbCompany.QueryCount(lBarStart, lBarEnd);
             }
             else
             {
-                iValues[i] = db.QueryCount(lFill, lReports);
+                iValues[i] = db.QueryCount(lBarStart, lBarEnd);
             }
             iSum += iValues[i];
             if (iValues[i] > iMax)
@@ -152,7 +152,7 @@ public class statistics : MonoBehaviour
             }
 
             BarLabels[i].text = dtStart.Day.ToString() + "\n" + dtStart.Month.ToString();
-            if (iBarTypeDay > 52)
+            if (iRangeDays > 52)
             {
                 dtStart = dtStart.AddDays(7);
             }
@@ -161,8 +161,7 @@ public class statistics : MonoBehaviour
                 dtStart = dtStart.AddDays(1);
             }
             // The loop stops as soon as the next bar would start at or after the end. The i++
-            // makes i equal the number of bars actually drawn, which is then used by the loop at
-            // 148.
+            // makes i equal the number of bars actually drawn, which the scaling loop below uses.
             if (dtStart >= dtEnd)
             {
                 i++;
@@ -184,39 +183,39 @@ public class statistics : MonoBehaviour
             {
                 // Bars are scaled relative to the tallest one. For example, values 2 and 8 give
                 // heights 0.25 and 1.
-                fScale = (float)(iValues[i]) / (float)(iMax);
+                fScale = (float)iValues[i] / iMax;
             }
             Bars[i].rectTransform.localScale = new Vector3(1f, fScale, 1f);
         }
 
         Text txtValue;
 
-        float fMaxHours;
+        float fMax;
         // The axis labels show iMax and its 75, 50 and 25 percent fractions. For example, iMax 8
         // gives 8.0, 6.0, 4.0 and 2.0.
-        fMaxHours = (float)(iMax);
+        fMax = iMax;
 
         txtValue = GameObject.Find("labStat1").GetComponent<Text>();
-        txtValue.text = fMaxHours.ToString("F1");
+        txtValue.text = fMax.ToString("F1");
         txtValue = GameObject.Find("labStat2").GetComponent<Text>();
-        txtValue.text = (fMaxHours * 0.75f).ToString("F1");
+        txtValue.text = (fMax * 0.75f).ToString("F1");
         txtValue = GameObject.Find("labStat3").GetComponent<Text>();
-        txtValue.text = (fMaxHours * 0.5f).ToString("F1");
+        txtValue.text = (fMax * 0.5f).ToString("F1");
         txtValue = GameObject.Find("labStat4").GetComponent<Text>();
-        txtValue.text = (fMaxHours * 0.25f).ToString("F1");
+        txtValue.text = (fMax * 0.25f).ToString("F1");
 
         int iDays;
         int iTotalCount;
 
         if (globals.bStatCompany)
         {
-            iDays = dbCompany.QueryTotalDays(globals.ToUnixTime(fillStart), globals.ToUnixTime(dtEnd));
-            iTotalCount = dbCompany.QueryTotalCount(globals.ToUnixTime(fillStart), globals.ToUnixTime(dtEnd));
+            iDays = dbCompany.QueryTotalDays(globals.ToUnixTime(dtRangeStart), globals.ToUnixTime(dtEnd));
+            iTotalCount = dbCompany.QueryTotalCount(globals.ToUnixTime(dtRangeStart), globals.ToUnixTime(dtEnd));
         }
         else
         {
-            iDays = db.QueryTotalDays(globals.ToUnixTime(fillStart), globals.ToUnixTime(dtEnd));
-            iTotalCount = db.QueryTotalCount(globals.ToUnixTime(fillStart), globals.ToUnixTime(dtEnd));
+            iDays = db.QueryTotalDays(globals.ToUnixTime(dtRangeStart), globals.ToUnixTime(dtEnd));
+            iTotalCount = db.QueryTotalCount(globals.ToUnixTime(dtRangeStart), globals.ToUnixTime(dtEnd));
         }
 
         txtValue = GameObject.Find("txtStatDays").GetComponent<Text>();
@@ -238,7 +237,7 @@ public class statistics : MonoBehaviour
         txtUsers.text = "0";
         if (globals.bStatCompany)
         {
-            int iUsers = dbCompany.QueryUserCount(globals.ToUnixTime(fillStart), globals.ToUnixTime(dtEnd));
+            int iUsers = dbCompany.QueryUserCount(globals.ToUnixTime(dtRangeStart), globals.ToUnixTime(dtEnd));
             txtUsers.text = iUsers.ToString();
             // In company mode the total is only shown when at least one user was counted.
             // Otherwise it stays at "0".
