@@ -67,10 +67,10 @@ public class translatorTerms : MonoBehaviour
         // the shared fields at the end are blanked, while txtTopic, the terms InputFields and the
         // P labels keep their old text.
         string sTermsText = "";
-        string sScanText = "";
-        string sText2 = "";
-        string sText3 = "";
-        string sText4 = "";
+        string sConfirmEmailText = "";
+        string sExpiredText = "";
+        string sExpiredBtnTerms = "";
+        string sExpiredBtnPrivacy = "";
         string sBtnSubscribe = "";
 
         // Rebuilds only when the language or the buy delay flag changes. It does not run every
@@ -112,9 +112,9 @@ public class translatorTerms : MonoBehaviour
                 txtAcceptButtonP.text = "HYVÄKSYN";
                 txtBackButton.text = "TAKAISIN";
 
-                sScanText = "VAHVISTA SÄHKÖPOSTIOSOITE";
+                sConfirmEmailText = "VAHVISTA SÄHKÖPOSTIOSOITE";
                 txtConfirmLic.text = "VAHVISTA";
-                sText2 = "Palvelun nimi: BREAK PRO Taukoliikuntaohjelma. Palvelu ehkäisee istumisen haittoja terveydelle ja parantaa käyttäjän hyvinvointia. " +
+                sExpiredText = "Palvelun nimi: BREAK PRO Taukoliikuntaohjelma. Palvelu ehkäisee istumisen haittoja terveydelle ja parantaa käyttäjän hyvinvointia. " +
                          "Se muistuttaa käyttäjää tauoista ja ohjaa laadukasta taukoliikuntaa videoilla.\n\n" +
                          "Tilauksen kesto on 1 kuukausi. Tilauksen hinta on 1,99 €.\n" +
                          "Maksu veloitetaan maksun vahvistuksen yhteydessä.\n\n" +
@@ -122,8 +122,8 @@ public class translatorTerms : MonoBehaviour
                          "Tililtä veloitetaan uusintatilauksesta 24 tunnin sisällä ennen kuluvan tilausjakson päättymistä. " +
                          "Käyttäjä voi hallita tilauksia ja uusintatilaus voidaan kytkeä pois päältä menemällä käyttäjän Tilin Asetuksiin oston jälkeen.";
 
-                sText3 = "Toimitusehdot";
-                sText4 = "Tietosuojakäytäntö";
+                sExpiredBtnTerms = "Toimitusehdot";
+                sExpiredBtnPrivacy = "Tietosuojakäytäntö";
                 // "ODOTA" or "TILAA" is picked here, and the same choice is made for the other
                 // languages. A bBuyDelay flip therefore relabels the button without any change of
                 // language.
@@ -158,9 +158,9 @@ public class translatorTerms : MonoBehaviour
                 txtAcceptButtonP.text = "I accept";
                 txtBackButton.text = "Back";
 
-                sScanText = "CONFIRM EMAIL ADDRESS";
+                sConfirmEmailText = "CONFIRM EMAIL ADDRESS";
                 txtConfirmLic.text = "CONFIRM";
-                sText2 = "The title of the service is BREAK PRO Break Exercise Program. " +
+                sExpiredText = "The title of the service is BREAK PRO Break Exercise Program. " +
                           "The service prevents the harmful effects of sedentary way of life and improves wellbeing of the user. " +
                           "It reminds the user of breaks and guides high quality break exercise by videos. \n\n" +
                           "The length of the subscription is 1 month. Price of subscription 1,99 €. Payment will be charged at confirmation of purchase." +
@@ -169,8 +169,8 @@ public class translatorTerms : MonoBehaviour
                           "Subscriptions may be managed by the user and auto-renewal may be turned off by going to the user's Account Settings after purchase.\n";
                             
 
-                sText3 = "Terms of use";
-                sText4 = "Privacy policy";
+                sExpiredBtnTerms = "Terms of use";
+                sExpiredBtnPrivacy = "Privacy policy";
                 if (globals.bBuyDelay)
                     sBtnSubscribe = "WAIT";
                 else
@@ -201,11 +201,11 @@ public class translatorTerms : MonoBehaviour
                 txtAcceptButtonP.text = "Jag godkänner";
                 txtBackButton.text = "Tillbaka";
 
-                sScanText = "BEKRÄFTA E-POSTADRESS";
+                sConfirmEmailText = "BEKRÄFTA E-POSTADRESS";
                 txtConfirmLic.text = "BEKRÄFTA";
                 // The Swedish branch uses the English subscription and link texts word for word.
                 // Any change to the English text must be copied here to keep the two the same.
-                sText2 = "The title of the service is BREAK PRO Break Exercise Program. " +
+                sExpiredText = "The title of the service is BREAK PRO Break Exercise Program. " +
                           "The service prevents the harmful effects of sedentary way of life and improves wellbeing of the user. " +
                           "It reminds the user of breaks and guides high quality break exercise by videos. \n\n" +
                           "The length of the subscription is 1 month. Price of subscription 1,99 €. Payment will be charged at confirmation of purchase." +
@@ -213,8 +213,8 @@ public class translatorTerms : MonoBehaviour
                           "Account will be charged for renewal within 24-hours prior to the end of the current period.\n" +
                           "Subscriptions may be managed by the user and auto-renewal may be turned off by going to the user's Account Settings after purchase.\n";
 
-                sText3 = "Terms of use";
-                sText4 = "Privacy policy";
+                sExpiredBtnTerms = "Terms of use";
+                sExpiredBtnPrivacy = "Privacy policy";
                 if (globals.bBuyDelay)
                     sBtnSubscribe = "WAIT";
                 else
@@ -229,19 +229,19 @@ public class translatorTerms : MonoBehaviour
             txtAcceptL.text = txtAcceptP.text;
             txtAcceptButtonL.text = txtAcceptButtonP.text;
 
-            txtConfirmEmailP.text = sScanText;
-            txtConfirmEmailL.text = sScanText;
+            txtConfirmEmailP.text = sConfirmEmailText;
+            txtConfirmEmailL.text = sConfirmEmailText;
             // Both email fields are cleared on every rebuild, so switching language or buy delay
             // discards a typed address.
             txtEmailP.text = "";
             txtEmailL.text = "";
 
-            txtExpiredTextP.text = sText2;
-            txtExpiredTextL.text = sText2;
-            txtExpiredBtnTermsP.text = sText3;
-            txtExpiredBtnTermsL.text = sText3;
-            txtExpiredBtnPrivacyP.text = sText4;
-            txtExpiredBtnPrivacyL.text = sText4;
+            txtExpiredTextP.text = sExpiredText;
+            txtExpiredTextL.text = sExpiredText;
+            txtExpiredBtnTermsP.text = sExpiredBtnTerms;
+            txtExpiredBtnTermsL.text = sExpiredBtnTerms;
+            txtExpiredBtnPrivacyP.text = sExpiredBtnPrivacy;
+            txtExpiredBtnPrivacyL.text = sExpiredBtnPrivacy;
             txtBtnSubscribeL.text = sBtnSubscribe;
             txtBtnSubscribeP.text = sBtnSubscribe;
         }

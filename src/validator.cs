@@ -28,31 +28,31 @@ public class validator : MonoBehaviour {
 	/// Accepts hours 0 to 23 and exactly two minute digits, with a dot or colon between: "9:05" and
 	/// "09.05" pass, "9.5", "24.00" and "9.05.1" fail.
 	/// </summary>
-	public bool TimeValidate( string sTmp ){
-	    string[] sA;
-	    string sMme="";
-	    int iMme=0;
-	    int iSs=0;
-	    sTmp=sTmp.Replace(":",".");
-	    sA=sTmp.Split('.');
-	    if( 2 != sA.Length ){
+	public bool TimeValidate( string sTime ){
+	    string[] sParts;
+	    string sMinute="";
+	    int iMinute=0;
+	    int iHour=0;
+	    sTime=sTime.Replace(":",".");
+	    sParts=sTime.Split('.');
+	    if( 2 != sParts.Length ){
 		return false;
 	    }
-	    string sSs=sA[0];
-	    sMme=sA[1];
-	    if( !int.TryParse( sSs, out iSs ) ){
+	    string sHour=sParts[0];
+	    sMinute=sParts[1];
+	    if( !int.TryParse( sHour, out iHour ) ){
 		return false;
 	    }
-	    if( !int.TryParse( sMme, out iMme ) ){
+	    if( !int.TryParse( sMinute, out iMinute ) ){
 		return false;
 	    }
-	    if( 2 != sMme.Length ){
+	    if( 2 != sMinute.Length ){
 		return false;
 	    }
-	    if( (iSs<0) || (iSs>23) ){
+	    if( (iHour<0) || (iHour>23) ){
 		return false;
 	    }
-	    if( (iMme<0) || (iMme>59) ){
+	    if( (iMinute<0) || (iMinute>59) ){
 		return false;
 	    }
 	    return true;
