@@ -89,10 +89,10 @@ public class settings : MonoBehaviour
         if (bLoading)
             return;
 
-        for (int i = 0; i < 8; i++)
+        for (int i = 0; i < tglTimings.Length; i++)
             if (tglTimings[i].isOn) globals.iSettingsTiming = iTimings[i];
 
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < tglLanguages.Length; i++)
             if (tglLanguages[i].isOn) globals.iSettingsLanguage = i + 1;
 
         globals.iSettingsTimingOwn = GetMask(OwnTimeToggles());
@@ -149,7 +149,7 @@ public class settings : MonoBehaviour
         globals.sSettingsTimingEnd = PlayerPrefs.GetString("TimingEnd", "16:00");
 
         string[] sOwnTimes = PlayerPrefs.GetString("OwnTimes", "9:00;10:00;11:00;12:00;13:00;14:00;15:00;16:00").Split(';');
-        for (int i = 0; i < 8; i++)
+        for (int i = 0; i < txtOwnTimes.Length; i++)
             txtOwnTimes[i].text = sOwnTimes[i];
         OwnTimesToGlobals();
 

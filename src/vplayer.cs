@@ -93,7 +93,7 @@ public class vplayer : MonoBehaviour
 
     public void FavouriteAdd()
     {
-        if (IsFavourite() || 50 == globals.iFavCount)
+        if (IsFavourite() || globals.iFavourites.Length == globals.iFavCount)
             return;
 
         globals.iFavourites[globals.iFavCount++] = globals.iSelectedVideo;
