@@ -94,19 +94,19 @@ public class helpPlayer : MonoBehaviour
         int iHeight = Screen.height;
         int iWidth = Screen.width - 80;
         float scaler = 1.0f;
-        float newScaler = 0.0f;
-        float newScaler2 = 0.0f;
+        float fHeightScale = 0.0f;
+        float fWidthScale = 0.0f;
 
-        newScaler = (float)(iHeight) / 720;
-        newScaler2 = (float)(iWidth) / 1280;
+        fHeightScale = (float)(iHeight) / 720;
+        fWidthScale = (float)(iWidth) / 1280;
 
-        if (newScaler < newScaler2)
+        if (fHeightScale < fWidthScale)
         {
-            scaler = newScaler;
+            scaler = fHeightScale;
         }
         else
         {
-            scaler = newScaler2;
+            scaler = fWidthScale;
         }
 
         iHeight = (int)(720 * scaler * (1.0f / myScale));
